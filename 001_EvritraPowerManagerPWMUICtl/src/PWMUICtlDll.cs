@@ -1,0 +1,112 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Evritra.PowerManager.PWMUICtl
+{
+	public partial class PWMUICtlDll : IDisposable
+	{
+		private Resource	res;
+		private unsafe CAboutDlg2	*splashDlg;
+
+		/// <summary>
+		/// Starts with no splash so Dispose and EndSplashWindow do nothing until StartSplashWindow
+		/// is called.
+		/// </summary>
+		public unsafe PWMUICtlDll()
+		{
+			splashDlg = null;
+			res = new Resource();
+		}
+
+		/// <summary>
+		/// Resources of Dispose
+		/// </summary>
+		private unsafe void ReleaseResources()
+		{
+			CAboutDlg2	*_splashDlg = splashDlg;
+
+			if( _splashDlg!=null )
+			{
+				res.DestorySplashWindow( _splashDlg );
+				splashDlg = null;
+			}
+		}
+
+		/// <summary>
+		/// Resource Free
+		/// </summary>
+		protected virtual unsafe void Dispose( [MarshalAs( UnmanagedType.U1 )] bool p )
+		{
+			if( p )
+			{
+				CAboutDlg2	*_splashDlg = splashDlg;
+
+				if( _splashDlg!=null )
+				{
+					res.DestorySplashWindow( _splashDlg );
+					splashDlg = null;
+				}
+			}
+			else
+			{
+				ReleaseResources();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose( true );
+			GC.SuppressFinalize( this );
+		}
+
+
+		public void ShowAboutDialog()
+		{
+			res.ShowAboutDialog();
+		}
+
+		public IntPtr ShowHelpFile()
+		{
+			return ShowHelpFile( "" );
+		}
+
+		public unsafe void CloseHelpFile()
+		{
+			// Command 18 to HTML Help with no window or file closes all help windows the process
+			// opened.
+			Module1.HtmlHelpW( 0, 0, 18U, 0 );
+		}
+
+		/// <summary>
+		/// Any existing splash is destroyed first so only one splash exists and its pointer is
+		/// never lost.
+		/// </summary>
+		public unsafe void StartSplashWindow()
+		{
+			CAboutDlg2	*_splashDlg = splashDlg;
+
+			if( _splashDlg!=null )
+			{
+				res.DestorySplashWindow( _splashDlg );
+				splashDlg = null;
+			}
+
+			splashDlg = res.CreateSplashWindow();
+		}
+
+		/// <summary>
+		/// Safe to call repeatedly; the pointer is cleared after the first destroy.
+		/// </summary>
+		public unsafe void EndSplashWindow()
+		{
+			CAboutDlg2	*_splashDlg = splashDlg;
+
+			if( _splashDlg!=null )
+			{
+				res.DestorySplashWindow( _splashDlg );
+				splashDlg = null;
+			}
+		}
+	}
+
+}

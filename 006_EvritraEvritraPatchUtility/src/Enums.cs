@@ -27,6 +27,10 @@ namespace Evritra.EvritraPatchUtility
         UpdateInstallFailed = 21,
         InvokedByLimitUser = 22,
         ParamsInvalidForUpdate = 23,
+        // The names the callers use for the two codes above: bad update-mode arguments, and a
+        // crash-fix install whose user chose to restart now.
+        InvalidIOParameter = ParamsInvalidForUpdate,
+        RestartNowRequired = SuccessAndRestartRequired,
         UnexpectedError = -1,
     };
 

@@ -180,7 +180,7 @@ namespace Evritra.EvritraPatchUtility
                     }
                     catch (ArgumentException)
                     {
-                        EventLogger.WriteException("Invalid or insufficient update information. Return 20.");
+                        EventLogger.WriteException("Invalid or insufficient update information. Return " + (int)RetCode.InvalidIOParameter + ".");
                         return (int)RetCode.InvalidIOParameter;
                     }                   
                     WorkObject.UpdateInformation = updateInfo;

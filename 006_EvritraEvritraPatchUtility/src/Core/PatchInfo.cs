@@ -5,36 +5,6 @@ using Evritra.EvritraPatchUtility.Util.Logging;
 namespace Evritra.EvritraPatchUtility.Core
 {
     /// <summary>
-    /// For Severity used in Custom Mode： Critical,Important,Recommended,Optional.
-    /// </summary>
-    public enum SeverityLevelEnum { 
-        /// <summary>
-        /// Severity defaults to Critical, the first member, when no value is set. Reordering the
-        /// members changes that default and the stored numeric values.
-        /// </summary>
-        Critical,
-        Important,
-        Recommended,
-        Optional 
-    };
-
-    /// <summary>
-    /// For RebootType used in Custom Mode： Force, Prompt, Deferred, Any, None
-    /// </summary>
-    public enum RebootTypeForCustomModeEnum
-    {
-        /// <summary>
-        /// Force is the default reboot type because it is the first member. Reordering changes the
-        /// default for patches that never set one.
-        /// </summary>
-        Force,
-        Prompt,
-        Deferred,
-        Any,
-        None
-    };
-
-    /// <summary>
     /// Holds one patch or update selected from the manifest. Search reads Test, Platform,
     /// ApplicabilityCommand and CabFilePath, and the result form reads NeedReboot.
     /// </summary>

@@ -1,7 +1,5 @@
 using System;
 using Evritra.EvritraPatchUtility.Util.Logging;
-using Evritra.EvritraPatchUtility.Engine.Patch;
-using Evritra.EvritraPatchUtility.Engine.XMLFile;
 using System.Security.Cryptography;
 using System.IO;
 using Microsoft.Win32;

@@ -3,8 +3,6 @@ using Evritra.EvritraPatchUtility.Util;
 using Microsoft.Win32;
 using System.IO;
 using Evritra.EvritraPatchUtility.Util.Logging;
-using Evritra.EvritraPatchUtility.Util.TVT;
-using Evritra.EvritraPatchUtility.Business.GarteniaRequest;
 using System.Diagnostics;
 using System.Drawing;
 

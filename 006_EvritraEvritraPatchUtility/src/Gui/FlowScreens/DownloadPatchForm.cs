@@ -138,7 +138,7 @@ namespace Evritra.EvritraPatchUtility.Gui.FlowScreens
             Application.Exit();
         }
 
-        private bool InstallPatch()
+        internal static bool InstallPatch()
         {
             string cabFileName = Path.GetFileName(WorkObject.PatchInfo.CabFilePath);
             string extractFolder = Path.Combine(ConfigManager.ExecuteFolder, "ExtractFolder");

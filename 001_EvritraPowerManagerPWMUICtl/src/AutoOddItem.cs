@@ -23,6 +23,13 @@ namespace Evritra.PowerManager.PWMUICtl
 		private bool isCapable;
 		private ValueWithIndex value;
 
+		public AutoOddItem()
+		{
+			res = new Resource();
+			value = new ValueWithIndex();
+			CreateValue();
+		}
+
 		/// <summary>
 		/// Resources of Dispose
 		/// </summary>

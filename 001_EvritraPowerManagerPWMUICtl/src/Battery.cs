@@ -54,6 +54,90 @@ namespace Evritra.PowerManager.PWMUICtl
 		private string	lastGaugeReset;
 		private string	reconditioningDate;
 
+		/// <summary>
+		/// Reads the battery from the power manager driver: the sum of all batteries for
+		/// BatteryNo.total, else the one battery. Only a single battery's messages start with its
+		/// title.
+		/// </summary>
+		public unsafe Battery( BatteryNo batteryNo )
+		{
+			res = new Resource();
+			this.batteryNo = batteryNo;
+			myBattery = Module1.thePwrMgrBattery( (int)batteryNo );
+			sbs = Module1.New<_SMART_BATTERY_STATUS>();
+
+			invalidStirng = res.LoadStringW( 616 );
+			titleMessage = ( batteryNo == BatteryNo.total ) ? "" : res.Format( 615, (uint)batteryNo );
+			invitation3Message = res.LoadStringW( 706 );
+
+			Refresh();
+		}
+
+		/// <summary>
+		/// Status, condition, charge and times come from the driver's battery object; the rest
+		/// from the smart battery data, shown as not available when that is not valid.
+		/// </summary>
+		private unsafe void Refresh()
+		{
+			Module1.PwrMgrBattery_Update( myBattery );
+			Module1.PwrMgrBattery_GetSmartBatteryStatus( myBattery, sbs );
+
+			isInstalled = myBattery->installed != 0;
+			uint statusValue = isInstalled ? (uint)myBattery->status : 0U;
+			status = new BatteryStatus( statusValue, res.LoadStringW( 600 + statusValue ) );
+			condition = new BatteryCondition( (uint)myBattery->condition, res.LoadStringW( ( myBattery->condition == 0 ) ? 613U : 614U ) );
+			remainingPercent = new BatteryRemainingPercent( (uint)myBattery->remainingPercent, res.Format( 612, (uint)myBattery->remainingPercent ) );
+			remainingTime = new BatteryRemainingTime( (uint)myBattery->remainingMinutes, GetTimeString( myBattery->remainingMinutes ) );
+			completionTime = new BatteryCompletionTime( (uint)myBattery->completionMinutes, GetTimeString( myBattery->completionMinutes ) );
+
+			remainingCapacity = GetSmartBatteryString( 606, sbs->ulRemainingCapacity );
+			fullChargeCapacity = GetSmartBatteryString( 606, sbs->ulFullChargeCapacity );
+			designCapacity = GetSmartBatteryString( 606, sbs->ulDesignCapacity );
+			wattage = GetSmartBatteryString( 607, (uint)Math.Abs( sbs->lRate ) );
+			current = GetSmartBatteryString( 608, (uint)Math.Abs( sbs->lCurrent ) );
+			voltage = GetSmartBatteryString( 609, sbs->ulVoltage );
+			// 0.1 K to whole degrees Celsius.
+			temperature = GetSmartBatteryString( 610, (uint)Math.Max( 0.0, Math.Round( ( sbs->ulTemperature - 2731.5 ) / 10 ) ) );
+			designVoltage = GetSmartBatteryString( 609, sbs->ulDesignVoltage );
+			cycleCount = ( sbs->bValid != 0 ) ? sbs->ulCycleCount.ToString() : invalidStirng;
+			manufactureName = GetSmartBatteryString( sbs->szManufactureName );
+			deviceName = GetSmartBatteryString( sbs->szDeviceName );
+			serialNumber = GetSmartBatteryString( sbs->szSerialNumber );
+			barCodingNumber = GetSmartBatteryString( sbs->szBarCodingNumber );
+			manufactureDate = GetDateString( sbs->ulManufactureDate );
+			firstUsedDate = GetDateString( sbs->ulFirstUsedDate );
+			reconditioningDate = GetDateString( sbs->ulReconditionDate );
+
+			SetDeviceChemistry();
+			SetLastGaugeReset();
+		}
+
+		private string GetTimeString( int minutes )
+		{
+			return ( minutes < 0 ) ? invalidStirng : res.Format( 611, (uint)minutes / 60, (uint)minutes % 60 );
+		}
+
+		private unsafe string GetSmartBatteryString( uint uID, uint value )
+		{
+			return ( sbs->bValid != 0 ) ? res.Format( uID, value ) : invalidStirng;
+		}
+
+		private unsafe string GetSmartBatteryString( char* text )
+		{
+			return ( sbs->bValid != 0 && text[0] != '\0' ) ? new string( text ) : invalidStirng;
+		}
+
+		/// <summary>
+		/// Smart battery dates pack day + month * 32 + (year - 1980) * 512; 0 is no date.
+		/// </summary>
+		private unsafe string GetDateString( uint date )
+		{
+			if( sbs->bValid == 0 || date == 0 )
+			{
+				return invalidStirng;
+			}
+			return new DateTime( (int)( date >> 9 ) + 1980, (int)( ( date >> 5 ) & 15 ), (int)( date & 31 ) ).ToShortDateString();
+		}
 
 		/// <summary>
 		/// Resources of Dispose
@@ -163,9 +247,7 @@ namespace Evritra.PowerManager.PWMUICtl
 
 		internal unsafe string GetHighTemperatureErrorMessage()
 		{
-			// Reads the same offset as the trickle-charge check, so both messages appear or
-			// neither does.
-			if( *(int*)( (byte*)myBattery + 404 ) == 0 )
+			if( *(int*)( (byte*)myBattery + 408 ) == 0 )
 			{
 				return "";
 			}
@@ -178,7 +260,7 @@ namespace Evritra.PowerManager.PWMUICtl
 			{
 				return "";
 			}
-			string message = res.LoadStringW( 702 );
+			string message = res.LoadStringW( 703 );
 			return string.Concat( string.Concat( titleMessage, message ), MSG_DIVIDER );
 		}
 

@@ -25,6 +25,15 @@ namespace Evritra.PowerManager.PWMUICtl
 		private ValueWithIndex valueAC;
 		private ValueWithIndex valueDC;
 
+		public C4Item()
+		{
+			res = new Resource();
+			valueAC = new ValueWithIndex();
+			valueDC = new ValueWithIndex();
+			CreateValueAC();
+			CreateValueDC();
+		}
+
 		/// <summary>
 		/// Resources of Dispose
 		/// </summary>

@@ -7,6 +7,13 @@ namespace Evritra.PowerManager.PWMUICtl
 	/// </summary>
 	public class CPUItem : ValueWithIndexItem, IDisposable
 	{
+		public CPUItem()
+		{
+			this.res = new Resource();
+			this.value = new ValueWithIndex();
+			this.CreateValue();
+		}
+
 		private void CreateValue()
 		{
 			uint index = 0;

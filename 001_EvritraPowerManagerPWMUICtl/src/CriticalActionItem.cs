@@ -7,6 +7,14 @@ namespace Evritra.PowerManager.PWMUICtl
 	/// </summary>
 	public class CriticalActionItem : ValueWithIndexItem, IDisposable
 	{
+		public CriticalActionItem()
+		{
+			this.res = new Resource();
+			this.value = new ValueWithIndex();
+			this.CreateValue();
+			this.CheckCapability();
+		}
+
 		private void CheckCapability()
 		{
 			this.isCapable = true;

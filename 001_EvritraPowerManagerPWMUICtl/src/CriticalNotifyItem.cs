@@ -8,6 +8,14 @@ namespace Evritra.PowerManager.PWMUICtl
 	/// </summary>
 	public class CriticalNotifyItem : ValueWithIndexItem, IDisposable
 	{
+		public CriticalNotifyItem()
+		{
+			this.res = new Resource();
+			this.value = new ValueWithIndex();
+			this.CreateValue();
+			this.CheckCapability();
+		}
+
 		private void CheckCapability()
 		{
 			this.isCapable = true;

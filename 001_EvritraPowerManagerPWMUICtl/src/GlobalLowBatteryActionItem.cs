@@ -13,6 +13,12 @@ namespace Evritra.PowerManager.PWMUICtl
 		/// </summary>
 		public const uint MAX_BATTERY_SETTING_VALUE = 0xFFFFFFFF;
 
+		public GlobalLowBatteryActionItem()
+		{
+			this.value = new ValueWithIndex();
+			this.CheckCapability();
+		}
+
 		private void CheckCapability()
 		{
 			this.isCapable = true;

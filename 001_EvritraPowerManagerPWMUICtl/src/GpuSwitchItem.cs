@@ -19,8 +19,9 @@ namespace Evritra.PowerManager.PWMUICtl
 
         public GpuSwitchItem()
         {
-            res = new Resource(@"Evritra.PowerManager.UI.Resources.UIStringTable.resources",
-                     System.Reflection.Assembly.GetAssembly(typeof(UserControl)));
+            res = new Resource(@"Evritra.PowerManager.UI.Resources.UIStringTable",
+                     System.Reflection.Assembly.GetAssembly(typeof(Resource)));
+            value = new ValueWithIndex();
             // CreateValue runs before the WMI query, so the value list is filled even if the query
             // below throws.
             CreateValue();

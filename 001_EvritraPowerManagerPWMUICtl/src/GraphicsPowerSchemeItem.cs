@@ -19,6 +19,13 @@ namespace Evritra.PowerManager.PWMUICtl
 		private bool isCapable;
 		private ValueWithIndex valueGfxPlan;
 
+		public GraphicsPowerSchemeItem()
+		{
+			res = new Resource();
+			valueGfxPlan = new ValueWithIndex();
+			CreateValue();
+		}
+
 		/// <summary>
 		/// Resources of Dispose
 		/// </summary>

@@ -7,6 +7,11 @@ namespace Evritra.PowerManager.PWMUICtl
 	/// </summary>
 	public class HibernationItem : SettingItem, IDisposable
 	{
+		public HibernationItem()
+		{
+			this.res = new Resource();
+		}
+
 		public bool IsChecked
 		{
 			get { return this.isChecked; }

@@ -36,6 +36,14 @@ namespace Evritra.PowerManager.PWMUICtl
         {
         }
 
+        /// <summary>
+        /// Values 0 to 2 (off, moderate and maximum power savings), labelled from the UI string table.
+        /// </summary>
+        private void CreateValue()
+        {
+            value = new ValueWithIndex(Resource.CreateUIStringTable(), 394, 3);
+        }
+
         private ValueWithIndex GetSettableValue()
         {
             return value;

@@ -36,6 +36,14 @@ namespace Evritra.PowerManager.PWMUICtl
         {
         }
 
+        /// <summary>
+        /// Values 0 to 3 (do nothing, sleep, hibernate, shut down), labelled from the UI string table.
+        /// </summary>
+        private void CreateValue()
+        {
+            value = new ValueWithIndex(Resource.CreateUIStringTable(), 380, 4);
+        }
+
         private ValueWithIndex GetSettableValue()
         {
             return value;

@@ -16,6 +16,14 @@ namespace Evritra.PowerManager.PWMUICtl
 
 		private uint menuTextSize;
 
+		public MenuTextSize()
+		{
+			res = new Resource();
+			value = new ValueWithIndex();
+			CreateValue();
+			CheckCapability();
+		}
+
 		public uint ValueOfMenuTextSize
 		{
 			get

@@ -53,6 +53,16 @@ namespace Evritra.PowerManager.PWMUICtl
 			return true;
 		}
 
+		public override ValueWithIndex GetSettableValueAC()
+		{
+			return valueOptiSchemeAC;
+		}
+
+		public override ValueWithIndex GetSettableValueDC()
+		{
+			return valueOptiSchemeDC;
+		}
+
 		/// <summary>
 		/// True whenever the call returns any non-zero value.
 		/// </summary>

@@ -23,6 +23,15 @@ namespace Evritra.PowerManager.PWMUICtl
 
 		private ValueWithIndex valueOptiSchemeDC;
 
+		public OptiSchemeItemExp()
+		{
+			res = new Resource();
+			valueOptiSchemeAC = new ValueWithIndex();
+			valueOptiSchemeDC = new ValueWithIndex();
+			CreateValueOptiSchemeAC();
+			CreateValueOptiSchemeDC();
+		}
+
 		private void ReleaseManaged()
 		{
 		}

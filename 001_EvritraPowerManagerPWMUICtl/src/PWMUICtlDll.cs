@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
 
 namespace Evritra.PowerManager.PWMUICtl
@@ -68,6 +69,43 @@ namespace Evritra.PowerManager.PWMUICtl
 		public IntPtr ShowHelpFile()
 		{
 			return ShowHelpFile( "" );
+		}
+
+		/// <summary>
+		/// Opens the help file at the given topic, or at its start page for "", and returns the
+		/// help window.
+		/// </summary>
+		public unsafe IntPtr ShowHelpFile( string topic )
+		{
+			string file = Path.Combine( Path.GetDirectoryName( typeof( PWMUICtlDll ).Assembly.Location ), "PowerManager.chm" );
+			if( topic != "" )
+			{
+				file += "::/" + topic;
+			}
+			IntPtr name = Marshal.StringToHGlobalUni( file );
+			try
+			{
+				// Command 0 is HH_DISPLAY_TOPIC.
+				return Module1.HtmlHelpW( 0, name, 0U, 0 );
+			}
+			finally
+			{
+				Marshal.FreeHGlobal( name );
+			}
+		}
+
+		/// <summary>
+		/// Creates the native objects and the string table now instead of at their first use, so
+		/// that a window opened later comes up fast.
+		/// </summary>
+		public unsafe void InitializeCompulsorily()
+		{
+			NativeMethods.theOSVersion();
+			NativeMethods.theIPMInfo();
+			NativeMethods.BatteryInfo_Instance();
+			Module1.theExtremeBatteryLife();
+			Module1.thePwrMgrBattery( (int)BatteryNo.total );
+			res.LoadStringW( 712 );
 		}
 
 		public unsafe void CloseHelpFile()

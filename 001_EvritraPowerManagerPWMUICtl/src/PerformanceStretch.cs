@@ -4,6 +4,11 @@ namespace Evritra.PowerManager.PWMUICtl
 {
     public partial class PerformanceStretch : IDisposable
     {
+        public unsafe PerformanceStretch()
+        {
+            m_pPerformanceStretch = NativeMethods.CreatePerformanceStretch();
+        }
+
         /// <summary>
         /// Reads a 4-byte flag at byte offset 0x1c (28) of the native object. Any nonzero value
         /// means capable. The pointer must be valid.
@@ -30,6 +35,12 @@ namespace Evritra.PowerManager.PWMUICtl
         public unsafe void Disable()
         {
             NativeMethods.DisablePerformanceStretch(m_pPerformanceStretch);
+        }
+
+        protected virtual unsafe void Dispose(bool disposing)
+        {
+            NativeMethods.delete(m_pPerformanceStretch);
+            m_pPerformanceStretch = null;
         }
 
         public void Dispose()

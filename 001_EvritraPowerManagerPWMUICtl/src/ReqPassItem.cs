@@ -36,6 +36,14 @@ namespace Evritra.PowerManager.PWMUICtl
         {
         }
 
+        /// <summary>
+        /// Values 0 to 1 (No, Yes), labelled from the UI string table.
+        /// </summary>
+        private void CreateValue()
+        {
+            value = new ValueWithIndex(Resource.CreateUIStringTable(), 375, 2);
+        }
+
         private ValueWithIndex GetSettableValue()
         {
             return value;

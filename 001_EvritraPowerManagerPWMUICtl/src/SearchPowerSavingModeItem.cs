@@ -36,6 +36,14 @@ namespace Evritra.PowerManager.PWMUICtl
         {
         }
 
+        /// <summary>
+        /// Values 0 to 2 (power saving, balanced, high performance), labelled from the UI string table.
+        /// </summary>
+        private void CreateValue()
+        {
+            value = new ValueWithIndex(Resource.CreateUIStringTable(), 397, 3);
+        }
+
         private ValueWithIndex GetSettableValue()
         {
             return value;

@@ -36,6 +36,14 @@ namespace Evritra.PowerManager.PWMUICtl
         {
         }
 
+        /// <summary>
+        /// Values 0 to 2 (allow sleep, prevent idling to sleep, allow away mode), labelled from the UI string table.
+        /// </summary>
+        private void CreateValue()
+        {
+            value = new ValueWithIndex(Resource.CreateUIStringTable(), 384, 3);
+        }
+
         private ValueWithIndex GetSettableValue()
         {
             return value;

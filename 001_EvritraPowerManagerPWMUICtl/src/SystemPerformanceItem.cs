@@ -19,6 +19,14 @@ namespace Evritra.PowerManager.PWMUICtl
 			MaximumTurbo = 0
 		}
 
+		public SystemPerformanceItem()
+		{
+			this.res = new Resource();
+			this.value = new ValueWithIndex();
+			this.CreateValue();
+			this.CheckCapability();
+		}
+
 		private void CheckCapability()
 		{
 			using (PerformanceStretch p = new PerformanceStretch())

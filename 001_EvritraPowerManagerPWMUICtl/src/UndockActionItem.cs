@@ -7,6 +7,13 @@ namespace Evritra.PowerManager.PWMUICtl
 	/// </summary>
 	public class UndockActionItem : ValueWithIndexItem, IDisposable
 	{
+		public UndockActionItem()
+		{
+			this.res = new Resource();
+			this.value = new ValueWithIndex();
+			this.CreateValue();
+		}
+
 		private void CreateValue()
 		{
 			uint i = 0;

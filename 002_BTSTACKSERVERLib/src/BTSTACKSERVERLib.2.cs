@@ -66,6 +66,18 @@ namespace BTSTACKSERVERLib {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(6)]
         public virtual extern void GetActiveSyncState([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Struct)] object bda, out int pState);
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnResponse(_IBTBUSApiEvents_OnResponseEventHandler handler);
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnResponse(_IBTBUSApiEvents_OnResponseEventHandler handler);
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnActiveSyncState(_IBTBUSApiEvents_OnActiveSyncStateEventHandler handler);
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnActiveSyncState(_IBTBUSApiEvents_OnActiveSyncStateEventHandler handler);
     }
     
     /// <summary>
@@ -528,5 +540,11 @@ namespace BTSTACKSERVERLib {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(2)]
         public virtual extern void HCRPRemoveConnection();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_StateChange(_IBTHCRPApiEvents_StateChangeEventHandler handler);
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_StateChange(_IBTHCRPApiEvents_StateChangeEventHandler handler);
     }
 }

@@ -233,6 +233,18 @@ namespace BTSTACKSERVERLib
         [global::System.Runtime.InteropServices.DispIdAttribute(8)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void MAPSetFolder([global::System.Runtime.InteropServices.InAttribute()] int lHandle, [global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string Folder);
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_StateChange(global::BTSTACKSERVERLib._IBTMAPApiEvents_StateChangeEventHandler handler);
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_StateChange(global::BTSTACKSERVERLib._IBTMAPApiEvents_StateChangeEventHandler handler);
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_MessageStatusNotify(global::BTSTACKSERVERLib._IBTMAPApiEvents_MessageStatusNotifyEventHandler handler);
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_MessageStatusNotify(global::BTSTACKSERVERLib._IBTMAPApiEvents_MessageStatusNotifyEventHandler handler);
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_ReadMessageComplete(global::BTSTACKSERVERLib._IBTMAPApiEvents_ReadMessageCompleteEventHandler handler);
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_ReadMessageComplete(global::BTSTACKSERVERLib._IBTMAPApiEvents_ReadMessageCompleteEventHandler handler);
     }
     
     /// <summary>

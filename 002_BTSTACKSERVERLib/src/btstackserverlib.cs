@@ -287,7 +287,7 @@ namespace BTSTACKSERVERLib
         {
             // Runs the finalizer logic directly and then suppresses the finalizer, so the cleanup
             // does not run a second time during collection.
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }
@@ -451,7 +451,7 @@ namespace BTSTACKSERVERLib
         public void Dispose()
         {
             // Finalizer logic runs once here, and the finalizer is then suppressed.
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }
@@ -786,7 +786,7 @@ namespace BTSTACKSERVERLib
         public void Dispose()
         {
             // Finalizer logic runs once here, and then the finalizer is suppressed.
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

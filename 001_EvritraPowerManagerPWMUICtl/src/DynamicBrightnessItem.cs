@@ -8,6 +8,11 @@ namespace Evritra.PowerManager.PWMUICtl
 	/// </summary>
 	public class DynamicBrightnessItem : SettingItem, IDisposable
 	{
+		public DynamicBrightnessItem()
+		{
+			this.Refresh();
+		}
+
 		internal unsafe void Refresh()
 		{
 			// Detection runs first so the capability and mode queries below read current hardware

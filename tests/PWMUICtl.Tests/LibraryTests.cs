@@ -103,6 +103,22 @@ Flags=0x200
         }
 
         [Fact]
+        public void DynamicBrightness_ReadsCapabilityAndModes()
+        {
+            Native("[DynamicBrightness]\nCapable=1\nScreenSaver=1\n");
+            DynamicBrightnessItem item = new DynamicBrightnessItem();
+            Assert.True(item.IsCapable());
+            Assert.True(item.ScreenSaverIsChecked);
+            Assert.False(item.ShutDownIsChecked);
+            Assert.True(item.IsChecked);
+
+            Native("[DynamicBrightness]\nCapable=2\n");
+            item = new DynamicBrightnessItem();
+            Assert.False(item.IsCapable());
+            Assert.False(item.IsChecked);
+        }
+
+        [Fact]
         public void BatteryStretch_SwitchesAndReportsItsStatus()
         {
             Native(Features);

@@ -532,7 +532,7 @@ namespace SMSEditor
         /// Traces are dropped whenever m_btwConfig is null: before startup creates it, for the
         /// "FFFFFF" address, and after exit clears it.
         /// </summary>
-        public static void LogTrace(bool IsError, string trace, bool isDebug)
+        public static void LogTrace(bool IsError, string trace, bool isDebug = false)
         {
             if (m_btwConfig != null)
             {

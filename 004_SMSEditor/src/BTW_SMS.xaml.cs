@@ -106,7 +106,7 @@ namespace SMSEditor
         {
             // With the StartupUri set in App.xaml ("BTW_SMS_Inbox.xaml"), this check is true
             // because that name contains "BTW_SMS".
-            if (Application.Current.StartupUri.AbsoluteUri.Contains("BTW_SMS"))
+            if (Application.Current.StartupUri.OriginalString.Contains("BTW_SMS"))
             {
                 // Saves 0, the opposite of the 1 saved after a successful connect, before dropping
                 // the link.

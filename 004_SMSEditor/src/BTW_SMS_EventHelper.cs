@@ -127,6 +127,7 @@ namespace SMSEditor
             App.SMSCallbackCountEvent += new App.SMSCallbackCountHandler(App_SMSCallbackCountEvent);
             App.SMSCallbackMsgEvent += new App.SMSCallbackMsgHandler(App_SMSCallbackMsgEvent);
             App.SMSWaitHanlerEvent += new App.SMSWaitHandler(App_SMSWaitHanlerEvent);
+            App.APPSMSStatusBarStausEvent += new App.APPSMSStatuBarStausHanlder(App_APPSMSStatusBarStausEvent);
             
             Init();
         }

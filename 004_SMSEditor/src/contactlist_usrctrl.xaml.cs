@@ -76,11 +76,12 @@ namespace SMSEditor
         }
 
         /// <summary>
-        /// Only Recent and Outlook updates are handled. Any other list type is ignored.
+        /// Only SMSMessage (the Recent tab) and Outlook updates are handled. Any other list type is
+        /// ignored.
         /// </summary>
         private void Contact_ContactListUpadateEvent(Contact.ContactListType contactListType, List<Contact> contactList)
         {
-            if (contactListType == Contact.ContactListType.Recent)
+            if (contactListType == Contact.ContactListType.SMSMessage)
                 UpadteRecentContactList(contactList);
 
             if (contactListType == Contact.ContactListType.Outlook)

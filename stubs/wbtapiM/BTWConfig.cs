@@ -158,29 +158,20 @@ namespace wbtapiM
 
         public void SetOnMAPStatusChangedCallback(MAPStatusChangedCallback callback, ref object userData)
         {
-            lock (m_lock)
-            {
-                m_onMapStatusChanged = callback;
-                m_mapStatusUserData = userData;
-            }
+            m_onMapStatusChanged = callback;
+            m_mapStatusUserData = userData;
         }
 
         public void SetOnMAPMsgNotifyCallback(MAPMsgNotifyCallback callback, ref object userData)
         {
-            lock (m_lock)
-            {
-                m_onMsgNotify = callback;
-                m_msgNotifyUserData = userData;
-            }
+            m_onMsgNotify = callback;
+            m_msgNotifyUserData = userData;
         }
 
         public void SetOnMAPReadMsgCompleteCallback(MAPReadMsgCompleteCallback callback, ref object userData)
         {
-            lock (m_lock)
-            {
-                m_onReadMsgComplete = callback;
-                m_readMsgUserData = userData;
-            }
+            m_onReadMsgComplete = callback;
+            m_readMsgUserData = userData;
         }
 
         /// <summary>
@@ -294,16 +285,9 @@ namespace wbtapiM
                 int session = m_handle;
                 Raise(delegate
                 {
-                    MAPReadMsgCompleteCallback callback;
-                    object userData;
-                    lock (m_lock)
+                    if (m_onReadMsgComplete != null)
                     {
-                        callback = m_onReadMsgComplete;
-                        userData = m_readMsgUserData;
-                    }
-                    if (callback != null)
-                    {
-                        callback(session, index, message.Sender, message.Text, message.TimeStamp, message.Name, message.Read ? 1 : 0, userData);
+                        m_onReadMsgComplete(session, index, message.Sender, message.Text, message.TimeStamp, message.Name, message.Read ? 1 : 0, m_readMsgUserData);
                     }
                 });
             }
@@ -405,16 +389,9 @@ namespace wbtapiM
         {
             Raise(delegate
             {
-                MAPStatusChangedCallback callback;
-                object userData;
-                lock (m_lock)
+                if (m_onMapStatusChanged != null)
                 {
-                    callback = m_onMapStatusChanged;
-                    userData = m_mapStatusUserData;
-                }
-                if (callback != null)
-                {
-                    callback(m_bda, m_cod, m_deviceName, handle, status, userData);
+                    m_onMapStatusChanged(m_bda, m_cod, m_deviceName, handle, status, m_mapStatusUserData);
                 }
             });
         }
@@ -424,16 +401,9 @@ namespace wbtapiM
             int session = m_handle;
             Raise(delegate
             {
-                MAPMsgNotifyCallback callback;
-                object userData;
-                lock (m_lock)
+                if (m_onMsgNotify != null)
                 {
-                    callback = m_onMsgNotify;
-                    userData = m_msgNotifyUserData;
-                }
-                if (callback != null)
-                {
-                    callback(session, status, value1, 0, text, userData);
+                    m_onMsgNotify(session, status, value1, 0, text, m_msgNotifyUserData);
                 }
             });
         }

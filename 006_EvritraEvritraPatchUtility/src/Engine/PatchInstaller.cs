@@ -42,7 +42,7 @@ namespace Evritra.EvritraPatchUtility.Engine
             {
                 installArgs = installArgs + " /argsPath " + "\"" + ConfigManager.ExecuteFolder + "\"";
             }
-            ProcessStartInfo startInfo = new ProcessStartInfo(installCommand, installArgs);
+            ProcessStartInfo startInfo = new ProcessStartInfo(Path.Combine(installWorkingDir, installCommand), installArgs);
             startInfo.WorkingDirectory = installWorkingDir;
             Process process = new Process();
             process.StartInfo = startInfo;
@@ -134,7 +134,7 @@ namespace Evritra.EvritraPatchUtility.Engine
             bool bReturnValue = false;
             int exitCode = int.MinValue;
 
-            ProcessStartInfo startInfo = new ProcessStartInfo(extractCommand, extractArgs);
+            ProcessStartInfo startInfo = new ProcessStartInfo(Path.Combine(extractWorkingDir, extractCommand), extractArgs);
             startInfo.WorkingDirectory = extractWorkingDir;
             Process process = new Process();
             process.StartInfo = startInfo;

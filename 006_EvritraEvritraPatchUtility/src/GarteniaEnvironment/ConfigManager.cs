@@ -289,10 +289,9 @@ namespace Evritra.EvritraPatchUtility.GarteniaEnvironment
             {
                 if (ConfigManager.installDir == null)
                 {
-                    Process process = Process.GetCurrentProcess();
-                    // Taken from the running executable, so the schema and key paths below resolve
-                    // next to the program file.
-                    ConfigManager.installDir = Path.GetDirectoryName(process.MainModule.FileName);
+                    // Taken from the program's own assembly, so the schema and key paths below
+                    // resolve next to the program file also when a runtime host runs it.
+                    ConfigManager.installDir = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
                 }
                 return ConfigManager.installDir;
             }

@@ -113,6 +113,14 @@ namespace Evritra.EvritraPatchUtility.Gui
 
         private void ShowChildForm(string name)
         {
+            // Screens change on the window's own thread. Under Mono a background worker's
+            // completion is posted to the first UI thread, which is Main's when the window was
+            // opened from the tray icon.
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<string>(ShowChildForm), name);
+                return;
+            }
             ChildFormBase childForm = childForms[name];
             if (currentChildForm != null)
             {

@@ -18,8 +18,8 @@ namespace Evritra.EvritraPatchUtility.Util
         {
             bool isSuccessful = false;
             data = default(T);
-            // An empty machine name opens the hive of the local machine.
-            using (RegistryKey keyBase = RegistryKey.OpenRemoteBaseKey(hive, string.Empty))
+            // The hive of the local machine, in the default view.
+            using (RegistryKey keyBase = RegistryKey.OpenBaseKey(hive, RegistryView.Default))
             {
                 if (keyBase != null)
                 {
@@ -60,7 +60,7 @@ namespace Evritra.EvritraPatchUtility.Util
             bool isSuccessful = false;
             if (null != data)
             {
-                using (RegistryKey keyBase = RegistryKey.OpenRemoteBaseKey(hive, string.Empty))
+                using (RegistryKey keyBase = RegistryKey.OpenBaseKey(hive, RegistryView.Default))
                 {
                     if (null != keyBase)
                     {

@@ -103,7 +103,8 @@ namespace Evritra.EvritraPatchUtility.Gui.FlowScreens
         {
             Thread.Sleep(200);
 
-            ((Form)obj).Hide();
+            // This runs on a pool thread, and a window may only be hidden on its own UI thread.
+            ((Form)obj).Invoke(new MethodInvoker(((Form)obj).Hide));
             bool bInstallResult = InstallPatch();
             if (ConfigManager.GARTENIAReturnCode == RetCode.InvokedByLimitUser)
             {
@@ -135,7 +136,7 @@ namespace Evritra.EvritraPatchUtility.Gui.FlowScreens
             {
                 EventLogger.WriteError("Update installation failed, return code: " + (int)ConfigManager.GARTENIAReturnCode);
             }
-            Application.Exit();
+            ((Form)obj).Invoke(new MethodInvoker(Application.Exit));
         }
 
         internal static bool InstallPatch()

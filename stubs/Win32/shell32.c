@@ -34,7 +34,7 @@ static int split(const WCHAR *s, WCHAR **argv, WCHAR *buf, size_t *chars)
     size_t used = 0;
     size_t i, n;
     int quoted;
-#define PUT(c) do { if (buf) buf[used] = (WCHAR)(c); used++; } while (0)
+#define PUT(c) do { WCHAR c_ = (WCHAR)(c); if (buf) buf[used] = c_; used++; } while (0)
 #define BEGIN() do { if (argv) argv[argc] = buf + used; } while (0)
 #define END() do { PUT(0); argc++; } while (0)
 

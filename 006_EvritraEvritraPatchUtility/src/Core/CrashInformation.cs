@@ -192,23 +192,24 @@ namespace Evritra.EvritraPatchUtility.Core
         /// <returns>Return true if all crash information is valid.</returns>
         private bool Validate()
         {
-            if (this.appname == "true")
+            // A bare switch gives "true", which the constructor has upper-cased.
+            if (this.appname == "TRUE")
             {
                 EventLogger.WriteError("AppName is not provided");
                 return false;
             }
 
-            if (this.appver == "true")
+            if (this.appver == "TRUE")
             {
                 EventLogger.WriteError("AppVer is not provided");
                 return false;
             }
-            if (this.modname == "true")
+            if (this.modname == "TRUE")
             {
                 EventLogger.WriteError("ModName is not provided");
                 return false;
             }
-            if (this.modver == "true")
+            if (this.modver == "TRUE")
             {
                 EventLogger.WriteError("ModVer is not provided");
                 return false;

@@ -10,8 +10,6 @@ namespace EvritraPatchUtility.Tests
     /// </summary>
     public class FailureFlowTests : IClassFixture<FlowHost>
     {
-        private const string Auto = "-calltype=AUTO -manifest=updates.xml -appversion=" + FlowRun.Device;
-        private const string Manual = "-calltype=MANUAL -manifest=updates.xml -appversion=" + FlowRun.Device;
         private readonly FlowHost host;
 
         public FailureFlowTests(FlowHost host)
@@ -29,13 +27,10 @@ namespace EvritraPatchUtility.Tests
                 int closedPort = ((IPEndPoint)listener.LocalEndpoint).Port;
                 listener.Stop();
                 run.Machine(@"Software\Evritra\GARTENIA", "ServerPathForUpdate", "http://127.0.0.1:" + closedPort + "/");
-                run.Start(Manual);
+                run.Start(FlowRun.Manual);
                 run.WaitScreen("PRENOTIFICATION");
                 run.Click(369, 203, run.Logged("retry left:3 times"));
-                run.ClickBox(243, 105, run.Logged("retry left:2 times"));
-                run.ClickBox(243, 105, run.Logged("retry left:1 times"));
-                run.ClickBox(243, 105, run.Logged("Showing screen RESULTFAILFORUPDATE"));
-                run.Click(450, 203, run.Exited());
+                run.RetryThreeTimesThenClose();
 
                 Assert.Equal(19, run.WaitExit());
             }
@@ -46,7 +41,7 @@ namespace EvritraPatchUtility.Tests
         {
             using (FlowRun run = new FlowRun(host, "nomanifest"))
             {
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
 
                 Assert.Equal(17, run.WaitExit());
                 Assert.Contains("manifest file was not found on server", run.Log);
@@ -56,9 +51,9 @@ namespace EvritraPatchUtility.Tests
         [Fact]
         public void ManifestWithoutTheDeviceVersionEndsWithNoUpdateFound()
         {
-            using (FlowRun run = UpdateSite("noupdate", Manifests.Update("EVRITRA-HW2-FW1-D1", "Critical", false, "false")))
+            using (FlowRun run = FlowRun.WithUpdates(host, "noupdate", Manifests.Update("EVRITRA-HW2-FW1-D1", "Critical", false, "false")))
             {
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
 
                 Assert.Equal(18, run.WaitExit());
                 Assert.Contains("no suitable update was found", run.Log);
@@ -68,16 +63,13 @@ namespace EvritraPatchUtility.Tests
         [Fact]
         public void FailedDownloadIsRetriedThreeTimesThenUpdateDownloadFailed()
         {
-            using (FlowRun run = UpdateSite("download", Manifests.Update(FlowRun.Device, "Critical", false, "false")))
+            using (FlowRun run = FlowRun.WithUpdates(host, "download", Manifests.Update(FlowRun.Device, "Critical", false, "false")))
             {
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
                 run.WaitScreen("NOTIFICATION");
                 File.Delete(Path.Combine(run.Site, "update.exe"));
                 run.Click(369, 203, run.Logged("retry left:3 times"));
-                run.ClickBox(243, 105, run.Logged("retry left:2 times"));
-                run.ClickBox(243, 105, run.Logged("retry left:1 times"));
-                run.ClickBox(243, 105, run.Logged("Showing screen RESULTFAILFORUPDATE"));
-                run.Click(450, 203, run.Exited());
+                run.RetryThreeTimesThenClose();
 
                 Assert.Equal(20, run.WaitExit());
             }
@@ -86,9 +78,9 @@ namespace EvritraPatchUtility.Tests
         [Fact]
         public void SetupFailureCodeShowsTheBoxAndKeepsTheExtractFolder()
         {
-            using (FlowRun run = UpdateSite("install", Manifests.Update(FlowRun.Device, "Critical", false, "false", install: "Setup.exe 1603", retFailure: "1603")))
+            using (FlowRun run = FlowRun.WithUpdates(host, "install", Manifests.Update(FlowRun.Device, "Critical", false, "false", install: "Setup.exe 1603", retFailure: "1603")))
             {
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
                 run.WaitScreen("NOTIFICATION");
                 run.Click(369, 203, run.Logged("Update installation failed"));
                 run.ClickBox(330, 105, run.Logged("Showing screen RESULTFAILFORUPDATE"));
@@ -108,14 +100,14 @@ namespace EvritraPatchUtility.Tests
         public void CancelOnAScreenEndsWithUserCancel(string screen)
         {
             using (StallingServer stalling = new StallingServer())
-            using (FlowRun run = UpdateSite("cancel", Manifests.Update(FlowRun.Device, "Critical", false, "false",
+            using (FlowRun run = FlowRun.WithUpdates(host, "cancel", Manifests.Update(FlowRun.Device, "Critical", false, "false",
                 path: screen == "DOWNLOAD" ? stalling.Url + "update.exe" : "update.exe")))
             {
                 if (screen == "SEARCH")
                 {
                     run.Machine(@"Software\Evritra\GARTENIA", "ServerPathForUpdate", stalling.Url);
                 }
-                run.Start(screen == "PRENOTIFICATION" || screen == "SEARCH" ? Manual : Auto);
+                run.Start(screen == "PRENOTIFICATION" || screen == "SEARCH" ? FlowRun.Manual : FlowRun.Auto);
                 if (screen == "SEARCH")
                 {
                     run.WaitScreen("PRENOTIFICATION");
@@ -140,7 +132,7 @@ namespace EvritraPatchUtility.Tests
         {
             using (FlowRun run = new FlowRun(host, "limited"))
             {
-                run.StartLimited(Manual);
+                run.StartLimited(FlowRun.Manual);
                 run.ClickBox(330, 105, run.Exited());
 
                 Assert.Equal(22, run.WaitExit());
@@ -153,19 +145,11 @@ namespace EvritraPatchUtility.Tests
             using (FlowRun run = new FlowRun(host, "disabled"))
             {
                 run.Machine(@"Software\Policies\Evritra\GARTENIA", "Enabled", "NO");
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
 
                 Assert.Equal(4, run.WaitExit());
                 Assert.Contains("Gartenia is disabled by Active Directory.", run.Log);
             }
-        }
-
-        private FlowRun UpdateSite(string name, string manifest)
-        {
-            FlowRun run = new FlowRun(host, name);
-            run.Manifest("updates.xml", manifest);
-            run.Package("update.exe");
-            return run;
         }
     }
 }

@@ -105,6 +105,8 @@ namespace EvritraPatchUtility.Tests
         public const string Crash = "-appname=demo.exe -appversion=1.0.0.0 -applinkdate=0x4A5B6C7D -modulename=demo.dll "
             + "-moduleversion=2.0.0.0 -modulelinkdate=0x1 -offset=0x00001234 -errorcode=0xc0000005";
         public const string Device = "EVRITRA-HW1-FW1-D1";
+        public const string Auto = "-calltype=AUTO -manifest=updates.xml -appversion=" + Device;
+        public const string Manual = "-calltype=MANUAL -manifest=updates.xml -appversion=" + Device;
 
         public readonly string Name;
         public readonly string Dir;
@@ -129,6 +131,17 @@ namespace EvritraPatchUtility.Tests
             Directory.CreateDirectory(Path.Combine(Dir, "tmp"));
             Machine(@"Software\Evritra\GARTENIA", "ServerPath", ServerUrl);
             Machine(@"Software\Evritra\GARTENIA", "ServerPathForUpdate", ServerUrl);
+        }
+
+        /// <summary>
+        /// A run whose site serves updates.xml with the given updates, and update.exe.
+        /// </summary>
+        public static FlowRun WithUpdates(FlowHost host, string name, string updates)
+        {
+            FlowRun run = new FlowRun(host, name);
+            run.Manifest("updates.xml", updates);
+            run.Package("update.exe");
+            return run;
         }
 
         public string ServerUrl
@@ -247,6 +260,18 @@ namespace EvritraPatchUtility.Tests
         public void ClickBox(int x, int y, Func<bool> done)
         {
             ClickWindow(380, 130, x, y, done);
+        }
+
+        /// <summary>
+        /// Answers the three retry boxes with Retry; the fourth failure ends on the fail page,
+        /// which is closed.
+        /// </summary>
+        public void RetryThreeTimesThenClose()
+        {
+            ClickBox(243, 105, Logged("retry left:2 times"));
+            ClickBox(243, 105, Logged("retry left:1 times"));
+            ClickBox(243, 105, Logged("Showing screen RESULTFAILFORUPDATE"));
+            Click(450, 203, Exited());
         }
 
         public Func<bool> Exited()

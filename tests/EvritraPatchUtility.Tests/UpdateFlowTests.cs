@@ -10,8 +10,6 @@ namespace EvritraPatchUtility.Tests
     /// </summary>
     public class UpdateFlowTests : IClassFixture<FlowHost>
     {
-        private const string Auto = "-calltype=AUTO -manifest=updates.xml -appversion=" + FlowRun.Device;
-        private const string Manual = "-calltype=MANUAL -manifest=updates.xml -appversion=" + FlowRun.Device;
         private readonly FlowHost host;
 
         public UpdateFlowTests(FlowHost host)
@@ -22,9 +20,9 @@ namespace EvritraPatchUtility.Tests
         [Fact]
         public void AutoCriticalUpdateOpensTheDialogAndInstalls()
         {
-            using (FlowRun run = UpdateSite("auto", Manifests.Update(FlowRun.Device, "Critical", false, "false")))
+            using (FlowRun run = FlowRun.WithUpdates(host, "auto", Manifests.Update(FlowRun.Device, "Critical", false, "false")))
             {
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
                 run.WaitScreen("NOTIFICATION");
                 run.Click(369, 203, run.Logged("Showing screen RESULTSUCCESS"));
                 run.Click(443, 203, run.Exited());
@@ -41,9 +39,9 @@ namespace EvritraPatchUtility.Tests
                 new System.Collections.Generic.Dictionary<string, string> { { "DISPLAY", host.Display } });
             try
             {
-                using (FlowRun run = UpdateSite("balloon", Manifests.Update(FlowRun.Device, "Recommended", false, "false")))
+                using (FlowRun run = FlowRun.WithUpdates(host, "balloon", Manifests.Update(FlowRun.Device, "Recommended", false, "false")))
                 {
-                    run.Start(Auto + " -icon=" + Paths.Utility("EvritraPatchUtility.exe"));
+                    run.Start(FlowRun.Auto + " -icon=" + Paths.Utility("EvritraPatchUtility.exe"));
                     run.WaitLog("suitable update was found");
                     // The icon sits at the right end of the tray; the window opens on a click.
                     for (int i = 0; i < 20 && !run.Log.Contains("Showing screen NOTIFICATION"); i++)
@@ -68,10 +66,10 @@ namespace EvritraPatchUtility.Tests
         [Fact]
         public void AutoQuietUpdateOnlyLogs()
         {
-            using (FlowRun run = UpdateSite("quiet", Manifests.Update(FlowRun.Device, "Critical", false, "false")))
+            using (FlowRun run = FlowRun.WithUpdates(host, "quiet", Manifests.Update(FlowRun.Device, "Critical", false, "false")))
             {
                 run.Machine(@"Software\Evritra\GARTENIA\NotificationMethod", "Critical", "QUIET");
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
 
                 Assert.Equal(255, run.WaitExit());
                 Assert.Contains("quiet mode finished", run.Log);
@@ -82,9 +80,9 @@ namespace EvritraPatchUtility.Tests
         [Fact]
         public void ManualUpdateAsksFirstThenSearchesAndInstalls()
         {
-            using (FlowRun run = UpdateSite("manual", Manifests.Update(FlowRun.Device, "Critical", false, "true")))
+            using (FlowRun run = FlowRun.WithUpdates(host, "manual", Manifests.Update(FlowRun.Device, "Critical", false, "true")))
             {
-                run.Start(Manual);
+                run.Start(FlowRun.Manual);
                 run.WaitScreen("PRENOTIFICATION");
                 run.Click(369, 203, run.Logged("Showing screen NOTIFICATION"));
                 run.Click(369, 203, run.Logged("Showing screen RESULTSUCCESS"));
@@ -104,9 +102,9 @@ namespace EvritraPatchUtility.Tests
         [InlineData("FORCESHUTDOWN", 15)]
         public void CustomModeInstallsWithoutResultPageAndReportsTheRebootType(string reboot, int exitCode)
         {
-            using (FlowRun run = UpdateSite("custom", Manifests.Update(FlowRun.Device, "Critical", true, reboot)))
+            using (FlowRun run = FlowRun.WithUpdates(host, "custom", Manifests.Update(FlowRun.Device, "Critical", true, reboot)))
             {
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
                 run.WaitScreen("NOTIFICATION");
                 run.Click(369, 203, run.Exited());
 
@@ -119,10 +117,10 @@ namespace EvritraPatchUtility.Tests
         [Fact]
         public void NewerBuildIsInstalledAndRestartedWithTheSavedArguments()
         {
-            using (FlowRun run = UpdateSite("self", Manifests.SelfUpdator("99.0.0.0") + Manifests.Update(FlowRun.Device, "Critical", false, "false")))
+            using (FlowRun run = FlowRun.WithUpdates(host, "self", Manifests.SelfUpdator("99.0.0.0") + Manifests.Update(FlowRun.Device, "Critical", false, "false")))
             {
                 run.Machine(@"Software\Evritra\GARTENIA\NotificationMethod", "Critical", "QUIET");
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
 
                 Assert.Equal(255, run.WaitExit());
                 Assert.Contains("Self updating install result: True", run.Log);
@@ -147,12 +145,12 @@ namespace EvritraPatchUtility.Tests
                 File.Copy(Paths.Bin("ApplicabilityCheck.exe"), Path.Combine(run.Site, "ApplicabilityCheck.exe"));
                 run.Machine(@"Software\Evritra\GARTENIA\NotificationMethod", "Critical", "QUIET");
 
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
                 Assert.Equal(18, run.WaitExit());
                 Assert.Contains("ApplicabilityCMD failed.", run.Log);
 
                 Directory.CreateDirectory(product);
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
                 Assert.Equal(255, run.WaitExit());
                 Assert.Contains("suitable update was found", run.Log);
                 Assert.Contains("ApplicabilityCheck: " + product + " exists", run.Output);
@@ -162,26 +160,18 @@ namespace EvritraPatchUtility.Tests
         [Fact]
         public void TestUpdateIsOfferedOnlyInTestMode()
         {
-            using (FlowRun run = UpdateSite("testmode", Manifests.Update(FlowRun.Device, "Critical", false, "false", test: true)))
+            using (FlowRun run = FlowRun.WithUpdates(host, "testmode", Manifests.Update(FlowRun.Device, "Critical", false, "false", test: true)))
             {
                 run.Machine(@"Software\Evritra\GARTENIA\NotificationMethod", "Critical", "QUIET");
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
                 Assert.Equal(18, run.WaitExit());
                 Assert.Contains("Test patch can not be downloaded in Active Mode.", run.Log);
 
                 run.Machine(@"Software\Evritra\GARTENIA", "Mode", "TEST");
-                run.Start(Auto);
+                run.Start(FlowRun.Auto);
                 Assert.Equal(255, run.WaitExit());
                 Assert.Contains("suitable update was found", run.Log);
             }
-        }
-
-        private FlowRun UpdateSite(string name, string manifest)
-        {
-            FlowRun run = new FlowRun(host, name);
-            run.Manifest("updates.xml", manifest);
-            run.Package("update.exe");
-            return run;
         }
     }
 }

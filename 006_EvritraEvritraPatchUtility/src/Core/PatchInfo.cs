@@ -173,7 +173,7 @@ namespace Evritra.EvritraPatchUtility.Core
         }
 
         /// <summary>
-        /// Severity only for Update mode (Critical,Important,Recommended,Optional)
+        /// Severity only for Update mode (Critical or Recommended)
         /// </summary>
         public SeverityLevelEnum Severity
         {

@@ -17,7 +17,10 @@ namespace EvritraPatchUtility.Tests
     /// </summary>
     public sealed class FlowHost : IDisposable
     {
-        public readonly string Root = Path.Combine(Path.GetTempPath(), "epu-flows-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        /// <summary>
+        /// Under /tmp, which every user may enter, for the run as nobody.
+        /// </summary>
+        public readonly string Root = Path.Combine("/tmp", "epu-flows-" + Guid.NewGuid().ToString("N").Substring(0, 8));
         public readonly string Display;
         public readonly int Port;
         private readonly Process xvfb;
@@ -216,16 +219,21 @@ namespace EvritraPatchUtility.Tests
 
         public void Start(string args)
         {
-            Launch("mono", "", args);
+            Launch("mono", FlowHost.Quote(Paths.Utility("EvritraPatchUtility.exe")), args);
         }
 
         /// <summary>
         /// Runs the utility as the unprivileged user nobody.
         /// </summary>
+        /// <summary>
+        /// Runs a copy of the utility as the unprivileged user nobody, from a folder it may read.
+        /// </summary>
         public void StartLimited(string args)
         {
-            FlowHost.Spawn("chmod", "-R a+rwX " + FlowHost.Quote(Dir), null).WaitForExit();
-            Launch("setpriv", "--reuid=65534 --regid=65534 --clear-groups mono ", args);
+            string utility = Path.Combine(Dir, "utility");
+            FlowHost.Spawn("cp", "-r " + FlowHost.Quote(Paths.UtilityDir) + " " + FlowHost.Quote(utility), null).WaitForExit();
+            FlowHost.Spawn("chmod", "-R a+rwX " + FlowHost.Quote(host.Root), null).WaitForExit();
+            Launch("setpriv", "--reuid=65534 --regid=65534 --clear-groups mono " + FlowHost.Quote(Path.Combine(utility, "EvritraPatchUtility.exe")), args);
         }
 
         public int WaitExit(int seconds = 30)
@@ -321,9 +329,17 @@ namespace EvritraPatchUtility.Tests
                 {
                 }
             }
+            // The logs of this run's processes carry its unique name on their first line.
+            foreach (string file in Directory.Exists(LogDir) ? Directory.GetFiles(LogDir, "*.log") : new string[0])
+            {
+                if (ReadShared(file).Split('\n')[0].Contains(Name))
+                {
+                    File.Delete(file);
+                }
+            }
         }
 
-        private void Launch(string file, string prefix, string args)
+        private void Launch(string file, string program, string args)
         {
             Dictionary<string, string> env = new Dictionary<string, string>
             {
@@ -335,7 +351,7 @@ namespace EvritraPatchUtility.Tests
             };
             earlierLogs = new HashSet<string>(Directory.Exists(LogDir) ? Directory.GetFiles(LogDir, "*.log") : new string[0]);
             logFile = null;
-            process = FlowHost.Spawn(file, prefix + FlowHost.Quote(Paths.Utility("EvritraPatchUtility.exe")) + " -title=" + Title + " " + args, env);
+            process = FlowHost.Spawn(file, program + " -title=" + Title + " " + args, env);
             process.OutputDataReceived += (sender, e) => { if (e.Data != null) { lock (output) { output.AppendLine(e.Data); } } };
             process.BeginOutputReadLine();
         }

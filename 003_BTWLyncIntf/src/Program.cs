@@ -19,6 +19,7 @@ using System.Net.Security;
 using Microsoft.Win32;
 using Contact = Microsoft.Lync.Model.Contact;
 using Conversation = Microsoft.Lync.Model.Conversation.Conversation;
+using SortDirection = Microsoft.Exchange.WebServices.Data.SortDirection;
 namespace BTWLyncIntf
 {
     static partial class Program
@@ -927,8 +928,10 @@ namespace BTWLyncIntf
             }
             if (contact == null)
                 contact = "";
+            g_fRedialing = false;
             if (contact.Length == 0)
             {
+                g_fRedialing = true;
                 contact = GetLastDialedContact();
             }
             if (contact.Length > 0)
@@ -1147,7 +1150,7 @@ namespace BTWLyncIntf
             {
                 ODS("Outgoing call");
                 // Status 4 and 5 report redial progress, and 1 and 3 report a normal dial.
-                // g_fRedialing is never set here, so the dial codes are sent.
+                // OnCall sets g_fRedialing when the headset asks for a redial.
                 btw.PhoneCallStatus(g_fRedialing ? 4 : 1);
                 UpdateNumberCallsChanged();
 
@@ -1804,14 +1807,18 @@ namespace BTWLyncIntf
 
                     bool bIncoming = IsInComing(itemFound);
                     // Items in the missed-call folder are always counted. History items are
-                    // counted only when their direction matches a requested bit, so a request for
-                    // incoming calls alone skips outgoing entries but still binds them.
+                    // counted, and sent, only when their direction matches a requested bit, so a
+                    // request for incoming calls alone skips outgoing entries but still binds them.
                     if ((logType & BTW_PBTYPE_MISSED_CALLS) == BTW_PBTYPE_MISSED_CALLS
                     || ((logType & BTW_PBTYPE_INCOMING_CALLS) == BTW_PBTYPE_INCOMING_CALLS && bIncoming == true)
                     || ((logType & BTW_PBTYPE_OUTGOING_CALLS) == BTW_PBTYPE_OUTGOING_CALLS && bIncoming == false)
                     )
                     {
                         totalItems++;
+                    }
+                    else
+                    {
+                        continue;
                     }
 
                     if (bSendLogs == true)

@@ -8,6 +8,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 using StandIn;
 
 namespace BTSTACKSERVERLib
@@ -78,6 +79,7 @@ namespace BTSTACKSERVERLib
                 Delegate current;
                 handlers.TryGetValue(name, out current);
                 handlers[name] = Delegate.Combine(current, value);
+                Monitor.PulseAll(handlers);
             }
         }
 
@@ -92,15 +94,21 @@ namespace BTSTACKSERVERLib
         }
 
         // Raises one headset event from an input line: the event's name, then its in arguments
-        // separated by blanks (a missing string argument is ""). Out values are printed.
+        // separated by blanks; a string argument takes the rest of the line ("" when there is
+        // none). Out values are printed.
         void Raise(string line)
         {
             string[] words = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0)
                 return;
+            // A request that comes while the program is still subscribing waits for its handler.
             Delegate handler;
             lock (handlers)
-                handlers.TryGetValue(words[0], out handler);
+            {
+                DateTime end = DateTime.Now.AddSeconds(5);
+                while ((!handlers.TryGetValue(words[0], out handler) || handler == null) && DateTime.Now < end)
+                    Monitor.Wait(handlers, 100);
+            }
             if (handler == null)
             {
                 StandInConsole.Print("headset<", words[0] + ": no handler subscribed");
@@ -113,8 +121,13 @@ namespace BTSTACKSERVERLib
             {
                 if (parameters[i].IsOut)
                     continue;
-                string word = next < words.Length ? words[next++] : "";
-                args[i] = parameters[i].ParameterType == typeof(int) ? (object)int.Parse(word) : word;
+                if (parameters[i].ParameterType == typeof(int))
+                    args[i] = int.Parse(words[next++]);
+                else
+                {
+                    args[i] = string.Join(" ", words, Math.Min(next, words.Length), Math.Max(words.Length - next, 0));
+                    next = words.Length;
+                }
             }
             handler.DynamicInvoke(args);
             List<string> outs = new List<string>();

@@ -1,7 +1,8 @@
 // Stand-in support for 003_BTWLyncIntf, compiled into the stack server and Lync stand-ins. Both
 // load into the program's process and share its standard input: one reader hands each line to
 // the stand-in named by its first word ("headset ...", "lync ..."), waiting until that stand-in
-// exists, and every stand-in prints what the program asks of it on standard output.
+// exists, and lets the stand-ins finish the work the line started before it reads the next one.
+// Every stand-in prints what the program asks of it on standard output.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -11,8 +12,22 @@ namespace StandIn
 {
     internal static class StandInConsole
     {
-        // The routing table lives in the AppDomain so that every stand-in assembly finds the same one.
+        // The routing table and the stand-ins' waits for their pending work live in the AppDomain,
+        // so that every stand-in assembly finds the same ones.
         const string RoutesKey = "StandIn.StandInConsole.Routes";
+        const string SettlersKey = "StandIn.StandInConsole.Settlers";
+
+        // Registers a wait for a stand-in's pending work, run after each input line.
+        internal static void Settle(Action waitUntilIdle)
+        {
+            AppDomain domain = AppDomain.CurrentDomain;
+            lock (domain)
+            {
+                List<Action> settlers = (List<Action>)domain.GetData(SettlersKey) ?? new List<Action>();
+                settlers.Add(waitUntilIdle);
+                domain.SetData(SettlersKey, settlers);
+            }
+        }
 
         // Registers the handler of the lines that start with word; the first registration starts the reader.
         internal static void Listen(string word, Action<string> handler)
@@ -62,6 +77,11 @@ namespace StandIn
                         ex = ex.InnerException;
                     Print(parts[0] + "<", line + " failed: " + ex.GetType().Name + ": " + ex.Message);
                 }
+                List<Action> settlers;
+                lock (domain)
+                    settlers = new List<Action>((List<Action>)domain.GetData(SettlersKey) ?? new List<Action>());
+                foreach (Action settle in settlers)
+                    settle();
             }
         }
 

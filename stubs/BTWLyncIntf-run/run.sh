@@ -57,6 +57,15 @@ if [ "$trace" = 1 ]; then
   export MONO_REGISTRY_PATH="$run/registry" MONO_TRACE_LISTENER=Console.Out
 fi
 declare -A placeholder
+stop() {
+  if [ -n "${placeholder[$1]:-}" ]; then
+    kill "${placeholder[$1]}" 2>/dev/null || true
+    wait "${placeholder[$1]}" 2>/dev/null || true
+    unset "placeholder[$1]"
+  fi
+}
+trap 'for name in "${!placeholder[@]}"; do stop "$name"; done' EXIT
+trap '' PIPE
 for name in BTStackServer communicator; do
   if [ "$name" != "$without" ]; then
     ./$name 86400 &
@@ -70,7 +79,7 @@ exec 3> program.in
 while IFS= read -r line || [ -n "$line" ]; do
   case "$line" in
     "pause "*) sleep "${line#pause }" ;;
-    "stop "*) kill "${placeholder[${line#stop }]}" ;;
+    "stop "*) stop "${line#stop }" ;;
     "start BTWLyncIntf")
       status=0; ./BTWLyncIntf BTWLyncIntf.exe < /dev/null || status=$?
       echo "run.sh: second BTWLyncIntf ended, exit code $status" ;;
@@ -80,5 +89,3 @@ done < "$input"
 exec 3>&-
 status=0; wait "$program" || status=$?
 echo "run.sh: BTWLyncIntf ended, exit code $status"
-kill "${placeholder[@]}" 2>/dev/null || true
-wait 2>/dev/null || true

@@ -152,6 +152,5 @@ namespace Microsoft.Exchange.WebServices.Data
         internal int PageSize { get; private set; }
         internal int Offset { get; private set; }
         public FolderTraversal Traversal { get; set; }
-        public PropertySet PropertySet { get; set; }
     }
 }

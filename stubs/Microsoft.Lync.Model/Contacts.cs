@@ -12,7 +12,7 @@ namespace Microsoft.Lync.Model
 {
     public enum ContactInformationType { DisplayName, ContactEndpoints }
 
-    public enum ContactEndpointType { WorkPhone, MobilePhone, HomePhone, OtherPhone, Lync }
+    public enum ContactEndpointType { WorkPhone, MobilePhone, HomePhone }
 
     public class ContactEndpoint
     {

@@ -21,8 +21,7 @@ namespace Microsoft.Lync.Model
 
     public class ClientStateChangedEventArgs : EventArgs
     {
-        internal ClientStateChangedEventArgs(ClientState oldState, ClientState newState) { OldState = oldState; NewState = newState; }
-        public ClientState OldState { get; private set; }
+        internal ClientStateChangedEventArgs(ClientState newState) { NewState = newState; }
         public ClientState NewState { get; private set; }
     }
 
@@ -104,11 +103,10 @@ namespace Microsoft.Lync.Model
 
         void SetState(ClientState newState)
         {
-            ClientState oldState = state;
             state = newState;
             EventHandler<ClientStateChangedEventArgs> handler = StateChanged;
             if (handler != null)
-                handler(this, new ClientStateChangedEventArgs(oldState, newState));
+                handler(this, new ClientStateChangedEventArgs(newState));
         }
 
         // One line of the Lync side's actions.

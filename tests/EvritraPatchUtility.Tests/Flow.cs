@@ -29,7 +29,7 @@ namespace EvritraPatchUtility.Tests
         public FlowHost()
         {
             Directory.CreateDirectory(Path.Combine(Root, "site"));
-            xvfb = Spawn("Xvfb", "-displayfd 1 -nolisten tcp -screen 0 1024x768x24", null);
+            xvfb = Spawn("Xvfb", "-displayfd 1 -nolisten tcp -noreset -screen 0 1024x768x24", null);
             Display = ":" + xvfb.StandardOutput.ReadLine().Trim();
             server = Spawn("python3", "-u -m http.server 0 --bind 127.0.0.1 --directory " + Quote(Path.Combine(Root, "site")), null);
             string line = server.StandardOutput.ReadLine();
@@ -414,12 +414,22 @@ namespace EvritraPatchUtility.Tests
             return null;
         }
 
+        /// <summary>
+        /// The text of a log file; "" when another run removed it meanwhile.
+        /// </summary>
         private static string ReadShared(string file)
         {
-            using (FileStream stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
-            using (StreamReader reader = new StreamReader(stream))
+            try
             {
-                return reader.ReadToEnd();
+                using (FileStream stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
+                using (StreamReader reader = new StreamReader(stream))
+                {
+                    return reader.ReadToEnd();
+                }
+            }
+            catch (FileNotFoundException)
+            {
+                return "";
             }
         }
 

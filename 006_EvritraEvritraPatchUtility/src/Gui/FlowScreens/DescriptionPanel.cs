@@ -63,7 +63,7 @@ namespace Evritra.EvritraPatchUtility.Gui.FlowScreens
             this.labelSeverity.Dock = System.Windows.Forms.DockStyle.Top;
             this.labelSeverity.Font = new System.Drawing.Font(this.Font, System.Drawing.FontStyle.Bold);
             this.labelSeverity.Name = "labelSeverity";
-            this.labelSeverity.Size = new System.Drawing.Size(100, 18);
+            this.labelSeverity.Size = new System.Drawing.Size(100, 32);
             this.labelSeverity.Visible = false;
             // 
             // textDescription

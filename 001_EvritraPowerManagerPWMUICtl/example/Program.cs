@@ -36,6 +36,10 @@ namespace PWMUICtlExample
             using (PerformanceStretch performanceStretch = new PerformanceStretch())
                 Console.WriteLine("Performance stretch: capable {0}, enabled {1}",
                     performanceStretch.IsCapable(), performanceStretch.IsEnabled());
+            using (DynamicPowerManagementItem displayPowerSaving = new DynamicPowerManagementItem())
+                Console.WriteLine("Dynamic display power saving: capable {0}, on {1}, system lock {2}, screen saver {3}",
+                    displayPowerSaving.IsCapable(), displayPowerSaving.IsChecked,
+                    displayPowerSaving.SystemLockIsChecked, displayPowerSaving.ScreenSaverIsChecked);
 
             foreach (BatteryNo no in Enum.GetValues(typeof(BatteryNo)))
             {

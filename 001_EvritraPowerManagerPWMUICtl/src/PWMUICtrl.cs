@@ -518,6 +518,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 
 		public DynamicPowerManagementItem()
 		{
+			Refresh();
 		}
 
 		private void OnDispose()

@@ -119,6 +119,20 @@ Flags=0x200
         }
 
         [Fact]
+        public void DynamicPowerManagement_ReadsValidityAndOptions()
+        {
+            Native("[DynamicPowerManagement]\nValid=1\nSystemLock=0\nScreenSaver=3\n");
+            DynamicPowerManagementItem item = new DynamicPowerManagementItem();
+            Assert.True(item.IsCapable());
+            Assert.False(item.SystemLockIsChecked);
+            Assert.True(item.ScreenSaverIsChecked);
+            Assert.True(item.IsChecked);
+
+            Native("[DynamicPowerManagement]\nValid=2\n");
+            Assert.False(new DynamicPowerManagementItem().IsCapable());
+        }
+
+        [Fact]
         public void BatteryStretch_SwitchesAndReportsItsStatus()
         {
             Native(Features);

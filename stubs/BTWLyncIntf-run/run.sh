@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Start script of 003_BTWLyncIntf on its stand-ins (see the README, section 003).
 #   run.sh [--no-build] [--trace] [--without BTStackServer|communicator] [input-file]
-# Builds 003, lays out a run folder (the program, the stand-ins and their data from this folder),
+# Builds 003, lays out a run folder (the program, the stand-ins and their data from this folder;
+# removed when the script ends),
 # makes the local account EVRITRA\alice if it is missing (as root), and, as that account and on a
 # virtual display, starts the placeholder processes BTStackServer and communicator (copies of
 # sleep) and the program. The input file (default: example-input.txt) feeds the program's
@@ -31,6 +32,7 @@ if [ "${1:-}" != "--as-account" ]; then
     dotnet build "$repo/003_BTWLyncIntf/BTWLyncIntf.csproj" -nologo > /tmp/btwlyncintf-build.log || { cat /tmp/btwlyncintf-build.log >&2; exit 1; }
   fi
   run=$(mktemp -d /tmp/btwlyncintf-run.XXXXXX)
+  trap 'rm -rf "$run"' EXIT
   cp "$repo"/003_BTWLyncIntf/bin/Debug/net48/*.exe "$repo"/003_BTWLyncIntf/bin/Debug/net48/*.dll "$run"/
   cp "$here"/lync.xml "$here"/mailbox.xml "$here"/directory.txt "$here"/run.sh "$input" "$run"/
   cp "$(command -v sleep)" "$run"/BTStackServer
@@ -45,9 +47,11 @@ if [ "${1:-}" != "--as-account" ]; then
   chmod -R a+rwX "$run"
   if [ "$(id -un)" != "$account" ]; then
     id "$account" >/dev/null 2>&1 || useradd --badname -M "$account"
-    exec runuser -u "$account" -- env HOME="$run" xvfb-run -a bash "$run"/run.sh --as-account "$run" "$trace" "$without" "$run/$(basename "$input")"
+    runuser -u "$account" -- env HOME="$run" xvfb-run -a bash "$run"/run.sh --as-account "$run" "$trace" "$without" "$run/$(basename "$input")"
+  else
+    xvfb-run -a bash "$run"/run.sh --as-account "$run" "$trace" "$without" "$run/$(basename "$input")"
   fi
-  exec xvfb-run -a bash "$run"/run.sh --as-account "$run" "$trace" "$without" "$run/$(basename "$input")"
+  exit
 fi
 
 # As the account, on the virtual display.

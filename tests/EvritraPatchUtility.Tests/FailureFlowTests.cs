@@ -78,7 +78,7 @@ namespace EvritraPatchUtility.Tests
         [Fact]
         public void SetupFailureCodeShowsTheBoxAndKeepsTheExtractFolder()
         {
-            using (FlowRun run = FlowRun.WithUpdates(host, "install", Manifests.Update(FlowRun.Device, "Critical", false, "false", install: "Setup.exe 1603", retFailure: "1603")))
+            using (FlowRun run = FlowRun.WithUpdates(host, "install", Manifests.Update(FlowRun.Device, "Critical", false, "false", install: "Setup.exe 1", retFailure: "1")))
             {
                 run.Start(FlowRun.Auto);
                 run.WaitScreen("NOTIFICATION");
@@ -87,7 +87,8 @@ namespace EvritraPatchUtility.Tests
                 run.Click(450, 203, run.Exited());
 
                 Assert.Equal(21, run.WaitExit());
-                Assert.Contains("exit code 1603", run.Output);
+                Assert.Contains("exit code 1\n", run.Output.Replace("\r", ""));
+                Assert.DoesNotContain("does not match any of the expected return codes", run.Log);
                 Assert.True(Directory.Exists(Path.Combine(run.ExecuteFolder, "ExtractFolder")));
             }
         }

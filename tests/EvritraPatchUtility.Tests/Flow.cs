@@ -223,9 +223,6 @@ namespace EvritraPatchUtility.Tests
         }
 
         /// <summary>
-        /// Runs the utility as the unprivileged user nobody.
-        /// </summary>
-        /// <summary>
         /// Runs a copy of the utility as the unprivileged user nobody, from a folder it may read.
         /// </summary>
         public void StartLimited(string args)

@@ -1,6 +1,7 @@
 // Stand-in for the setup program inside a patch package, which the patch utility runs as the
-// manifest's InstallCmd. It exits with the code given as its first argument (0 when none), so the
-// manifest's ret and retFailure lists decide the result. Given /argsPath "<folder>", it is the
+// manifest's InstallCmd. It exits with the code given as its first argument (0 when none; off
+// Windows only its low 8 bits), and prints the code it exits with, so the manifest's ret and
+// retFailure lists decide the result. Given /argsPath "<folder>", it is the
 // utility's self-update: the new build would be installed here, and the installed utility, found
 // from the parent process, is started again with -continueafterselfupdate=<folder>.
 using System;
@@ -24,7 +25,9 @@ public static class Setup
                 int.TryParse(args[0], out exitCode);
             }
         }
-        Console.WriteLine("Setup: ran in " + Environment.CurrentDirectory + " with \"" + string.Join(" ", args) + "\", exit code " + exitCode);
+        // Off Windows a process exit code is 8 bits: asked for 1603, Setup exits with 67.
+        int realExitCode = Environment.OSVersion.Platform == PlatformID.Unix ? exitCode & 0xFF : exitCode;
+        Console.WriteLine("Setup: ran in " + Environment.CurrentDirectory + " with \"" + string.Join(" ", args) + "\", exit code " + realExitCode);
         if (argsPath != null)
         {
             string utility = ParentProgram();

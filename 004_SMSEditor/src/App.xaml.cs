@@ -79,7 +79,7 @@ namespace SMSEditor
             string strdeviceAddr = "";
             if (m_sdeviceAddr != null)
             {
-                strdeviceAddr = m_sdeviceAddr;
+                strdeviceAddr = m_sdeviceAddr.ToLower();
             }
             Process currentProcess = Process.GetCurrentProcess();
             Process[] Processes = Process.GetProcesses();
@@ -102,8 +102,6 @@ namespace SMSEditor
                     {
                         string str = wmiCmdObject.ToString();
                         str = str.ToLower();
-                        // The command line is lowercased before both checks, but the device
-                        // address is not.
                         if ((str.Contains(currentExeName)) && (str.Contains(strdeviceAddr)))
                         {
                             foreach (Process p in Processes)

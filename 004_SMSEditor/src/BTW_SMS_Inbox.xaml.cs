@@ -11,8 +11,9 @@ namespace SMSEditor
 {
     /// <summary>
     /// The main window. It shows one form at a time: the inbox, one message, a new message, or the
-    /// settings when SettingsScreenView puts them inside this window. BTW_SMS shows one instance of
-    /// it again and again, so there closing only hides it.
+    /// settings when SettingsScreenView puts them inside this window; ContactsScreenView can put
+    /// the contacts beside the new message. BTW_SMS shows one instance of it again and again, so
+    /// there closing only hides it.
     /// </summary>
     public partial class BTW_SMS_Inbox : Window
     {
@@ -50,8 +51,8 @@ namespace SMSEditor
             Title = App.m_DeviceName;
             ApplySettings();
             CarrierTextBlock.Text = AppSettings.CarrierName;
-            SignalTextBlock.Text = "Signal " + AppSettings.PhoneSignalStrength;
-            BatteryTextBlock.Text = "Battery " + AppSettings.BatteryLevel;
+            SignalTextBlock.Text = string.Format(App.GetResourceString("Signal_Strength"), AppSettings.PhoneSignalStrength);
+            BatteryTextBlock.Text = string.Format(App.GetResourceString("Battery_Level"), AppSettings.BatteryLevel);
             // The new-message form reads the SMS contacts as soon as the user types, even before
             // the first download has brought any.
             Contact.GetAllContactLists("Default", listSMSMessage);
@@ -88,6 +89,7 @@ namespace SMSEditor
             if (formType == FormType.Create)
             {
                 CreateHost.Content = new CreateNewMessage_UsrCtrl(this);
+                ContactsPanel.Visibility = Visibility.Collapsed;
             }
             else if (formType == FormType.Settings)
             {
@@ -99,6 +101,18 @@ namespace SMSEditor
             SettingsPanel.Visibility = formType == FormType.Settings ? Visibility.Visible : Visibility.Collapsed;
             currentForm = formType;
             App.LogTrace(false, "-BTW_SMS_Inbox.SetFormToOpen");
+        }
+
+        /// <summary>
+        /// Shows the contacts beside the new-message form, for ContactsScreenView Window_Inside_Main;
+        /// a new list, so nothing is selected yet.
+        /// </summary>
+        public void ShowContactList()
+        {
+            App.LogTrace(false, "+BTW_SMS_Inbox.ShowContactList");
+            ContactsHost.Content = new ContactList_UsrCtrl();
+            ContactsPanel.Visibility = Visibility.Visible;
+            App.LogTrace(false, "-BTW_SMS_Inbox.ShowContactList");
         }
 
         /// <summary>
@@ -144,8 +158,8 @@ namespace SMSEditor
         }
 
         /// <summary>
-        /// Maps a column header to the SMSMessage property it shows; no header keeps the helper's
-        /// newest-first order.
+        /// Maps a column header's Tag, the value the settings' sort column also stores, to the
+        /// SMSMessage property it shows; no header keeps the helper's newest-first order.
         /// </summary>
         private static string SortProperty(string header)
         {
@@ -219,7 +233,7 @@ namespace SMSEditor
 
         private void InboxHeader_Click(object sender, RoutedEventArgs e)
         {
-            string header = ((Button)e.OriginalSource).Content.ToString();
+            string header = ((Button)e.OriginalSource).Tag.ToString();
             // A second click on the same column turns the order around.
             if (AppSettings.SortMessageLastHeaderClicked == header && AppSettings.SortMessageLastDirection == ListSortDirection.Ascending.ToString())
             {
@@ -262,7 +276,7 @@ namespace SMSEditor
             {
                 return;
             }
-            NotificationWindow notificationWindow = new NotificationWindow(this, "Delete", "Deleting the message", NotificationWindow.MessageNotificationWindowType.WaitingWindow,
+            NotificationWindow notificationWindow = new NotificationWindow(this, App.GetResourceString("Delete_Title"), App.GetResourceString("Deleting_Message"), NotificationWindow.MessageNotificationWindowType.WaitingWindow,
                 System.Drawing.SystemIcons.Information, BTW_SMS_EventHelper.SMSMessageStatus.MSG_STATUS_DELETING, NotificationWindow.CommandMethodType.Delete, new object[] { int.Parse(message.ItemId) });
             if (notificationWindow.ShowDialog() == true)
             {
@@ -280,7 +294,7 @@ namespace SMSEditor
                 StatusTextBlock.Text = to.Length == 0 ? createNewMessage.stringCreateNewMessageTo : createNewMessage.stringCreateNewMessageBody;
                 return;
             }
-            NotificationWindow notificationWindow = new NotificationWindow(this, "Send", "Sending the message", NotificationWindow.MessageNotificationWindowType.WaitingWindow,
+            NotificationWindow notificationWindow = new NotificationWindow(this, App.GetResourceString("Send_Title"), App.GetResourceString("Sending_Message"), NotificationWindow.MessageNotificationWindowType.WaitingWindow,
                 System.Drawing.SystemIcons.Information, BTW_SMS_EventHelper.SMSMessageStatus.MSG_STATUS_SENDING, NotificationWindow.CommandMethodType.Send, new object[] { to, body });
             if (notificationWindow.ShowDialog() == true)
             {
@@ -309,6 +323,26 @@ namespace SMSEditor
             {
                 ApplySettings();
             }
+        }
+
+        /// <summary>
+        /// As ContactListForm's Done: the first contact picked goes into the To box.
+        /// </summary>
+        private void ContactsDoneButton_Click(object sender, RoutedEventArgs e)
+        {
+            List<Contact> selectedContacts = ((ContactList_UsrCtrl)ContactsHost.Content).SelectedContacts;
+            if (selectedContacts.Count > 0)
+            {
+                CreateNewMessage_UsrCtrl createNewMessage = (CreateNewMessage_UsrCtrl)CreateHost.Content;
+                createNewMessage.CreateNewMessageToTextBox.Text = selectedContacts[0].From;
+                createNewMessage.CreateNewMessageToTextBox.Focus();
+            }
+            ContactsPanel.Visibility = Visibility.Collapsed;
+        }
+
+        private void ContactsCloseButton_Click(object sender, RoutedEventArgs e)
+        {
+            ContactsPanel.Visibility = Visibility.Collapsed;
         }
 
         private void SettingsApplyButton_Click(object sender, RoutedEventArgs e)
@@ -371,7 +405,7 @@ namespace SMSEditor
         {
             this.Dispatcher.Invoke(DispatcherPriority.Normal, new EmptyDelegate(delegate
             {
-                SignalTextBlock.Text = "Signal " + value;
+                SignalTextBlock.Text = string.Format(App.GetResourceString("Signal_Strength"), value);
             }));
         }
 
@@ -379,7 +413,7 @@ namespace SMSEditor
         {
             this.Dispatcher.Invoke(DispatcherPriority.Normal, new EmptyDelegate(delegate
             {
-                BatteryTextBlock.Text = "Battery " + value;
+                BatteryTextBlock.Text = string.Format(App.GetResourceString("Battery_Level"), value);
             }));
         }
         #endregion

@@ -172,6 +172,11 @@ namespace SMSEditor
                     this.CreateNewMessageToTextBox.Focus();
                 }
             }
+            else
+            {
+                // The main window shows the contact list beside this form.
+                ((BTW_SMS_Inbox)this.WindowOwner).ShowContactList();
+            }
             App.LogTrace(false, "-CreateNewMessage_UsrCtrl.CreateNewMessageToButton_Click", false);
         }
 

@@ -366,9 +366,8 @@ namespace Evritra.PowerManager.PWMUICtl
 			}
 			if( batteryNo == BatteryNo.second )
 			{
-				// Condition 0 for the second battery always falls to the default case, so it
-				// returns an empty string.
-				message = GetConditionString( 0, ( thresholds >> 16 ) & 0xFF, thresholds >> 24 );
+				// The second battery's condition bits sit 16 bits above the main battery's.
+				message = GetConditionString( ( condition >> 16 ) & 0x1FFF, ( thresholds >> 16 ) & 0xFF, thresholds >> 24 );
 			}
 			if( message == "" )
 			{

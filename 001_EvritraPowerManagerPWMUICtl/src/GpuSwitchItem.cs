@@ -26,11 +26,11 @@ namespace Evritra.PowerManager.PWMUICtl
             // below throws.
             CreateValue();
 
-            ManagementClass mgtclass = new ManagementClass(@"root\WMI",
+            using ManagementObject mgtclass = new ManagementObject(@"root\WMI",
                                                 @"Evritra_WMIPowerSettingQuery.InstanceName='PS',PowerSettingConstName='PS_MUXSwitchButton'",
                                                 null);
                                              
-            // Get binds the class path; a missing namespace or class surfaces here as a
+            // Get binds the instance path; a missing namespace, class or instance surfaces here as a
             // ManagementException out of the constructor.
             mgtclass.Get();
             PropertyData curData =  mgtclass.Properties["IsSupported"];

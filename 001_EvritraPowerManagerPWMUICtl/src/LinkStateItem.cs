@@ -17,7 +17,7 @@ namespace Evritra.PowerManager.PWMUICtl
         {
             CreateValue();
 
-            ManagementClass mgtclass = new ManagementClass(@"root\WMI",
+            using ManagementObject mgtclass = new ManagementObject(@"root\WMI",
                                                 @"Evritra_WMIPowerSettingQuery.InstanceName='PS',PowerSettingConstName='PS_PCIeLinkStatePowerManagement'",
                                                 null);
 

@@ -1,7 +1,7 @@
 // Stand-in for System.Management (WMI) on machines without a WMI service. It answers
-// ManagementClass(scope, path, options).Get() and Properties[name].Value from a data file:
+// ManagementObject(scope, path, options).Get() and Properties[name].Value from a data file:
 // WmiData.txt next to this assembly, or the file named by the WMI_STANDIN_DATA variable.
-// Only the members part 001 calls are here.
+// Only the members part 001 calls are here, and ManagementClass, which rejects an instance path.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -63,16 +63,20 @@ namespace System.Management
         }
     }
 
-    public class ManagementClass
+    public class ManagementObject : IDisposable
     {
         private readonly string scope;
         private readonly string path;
         private PropertyDataCollection properties;
 
-        public ManagementClass(string scope, string path, ObjectGetOptions options)
+        public ManagementObject(string scope, string path, ObjectGetOptions options)
         {
             this.scope = scope;
             this.path = path;
+        }
+
+        public void Dispose()
+        {
         }
 
         public PropertyDataCollection Properties
@@ -127,8 +131,21 @@ namespace System.Management
         {
             string file = Environment.GetEnvironmentVariable("WMI_STANDIN_DATA");
             if (string.IsNullOrEmpty(file))
-                file = Path.Combine(Path.GetDirectoryName(typeof(ManagementClass).Assembly.Location), "WmiData.txt");
+                file = Path.Combine(Path.GetDirectoryName(typeof(ManagementObject).Assembly.Location), "WmiData.txt");
             return file;
+        }
+    }
+
+    /// <summary>
+    /// Like WMI, rejects an instance path (one with key values): a class object binds only a class.
+    /// </summary>
+    public class ManagementClass : ManagementObject
+    {
+        public ManagementClass(string scope, string path, ObjectGetOptions options)
+            : base(scope, path, options)
+        {
+            if (path.IndexOf('=') >= 0)
+                throw new ArgumentOutOfRangeException(nameof(path));
         }
     }
 }

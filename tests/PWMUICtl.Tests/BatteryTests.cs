@@ -87,6 +87,9 @@ ManufactureDate=2012-03-18
             }
             using (Battery second = new Battery(BatteryNo.second))
             {
+                Assert.Equal("Battery 2: The battery starts charging when its charge falls below 41% and stops at 80%." + Battery.MSG_DIVIDER,
+                    second.GetThresholdsMessage(0x30000, 0x50286432));
+                Assert.Equal("", second.GetThresholdsMessage(3, 0x50286432));
                 Assert.StartsWith("Battery 2: Battery reconditioning is scheduled.", second.GetReconditionMessage(0x100000));
                 Assert.StartsWith("Battery 2: dual battery mode is off.", second.GetDualModeMessage(2));
             }

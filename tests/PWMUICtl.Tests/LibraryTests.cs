@@ -62,6 +62,24 @@ Flags=0x200
         }
 
         [Fact]
+        public void WmiItems_ReadSupportFromTheirSettingsInstance()
+        {
+            Wmi(("PS_MUXSwitchButton", true), ("PS_RequirePW", true), ("PS_AdaptiveDisplayBrightness", true),
+                ("PS_LowBatteryAction", true), ("PS_SharingMedia", true), ("PS_EnergyStarStartMenuSleepSet", true),
+                ("PS_UsbSelectiveSuspend", true), ("PS_WPSAutoOptimization", true), ("PS_HybridSleepEnableSet", true),
+                ("PS_PCIeLinkStatePowerManagement", true), ("PS_SearchPowerSavingMode", true));
+            Func<SettingItem>[] items =
+            {
+                () => new GpuSwitchItem(), () => new ReqPassItem(), () => new AdaptiveDisplayItem(),
+                () => new LowBatteryActionItem(), () => new SharingMediaItem(), () => new StartMenuItem(),
+                () => new UsbSelectiveSuspendItem(), () => new WirelessPowerSavingModeItem(), () => new HybridSleepItem(),
+                () => new LinkStateItem(), () => new SearchPowerSavingModeItem()
+            };
+            foreach (Func<SettingItem> item in items)
+                Assert.True(item().IsCapable());
+        }
+
+        [Fact]
         public void WmiItem_WithoutItsInstance_FailsToConstruct()
         {
             Wmi(("PS_RequirePW", true));

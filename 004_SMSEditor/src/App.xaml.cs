@@ -219,8 +219,8 @@ namespace SMSEditor
                             m_Filenames = "\"" + m_Filenames.Replace(";", "\"\"") + "\"";
                             m_testFilenames = true;
                             break;
-                        // Unknown /name=value arguments are ignored. Only text that does not match
-                        // the pattern at all ends startup.
+                        // Unknown /name=value arguments are ignored. In this loop only text that
+                        // does not match the pattern at all ends startup.
                         default:
                             break;
                     }
@@ -232,6 +232,15 @@ namespace SMSEditor
                     LogTrace(false, "-App.app_Startup  - Invalid command line arguments", false);
                     return;
                 }
+            }
+
+            // /deviceAddr is required; without it startup ends as for invalid arguments.
+            if (m_sdeviceAddr == null)
+            {
+                m_fInvalidCommandline = true;
+                App.Current.Shutdown();
+                LogTrace(false, "-App.app_Startup  - No device address", false);
+                return;
             }
 
             // Checked only after parsing, because the match uses m_sdeviceAddr.

@@ -575,6 +575,11 @@ namespace SMSEditor
             catch (Exception ex)
             {
                 App.LogTrace(false, ex.Message + Environment.NewLine + ex.StackTrace, false);
+                // A message that failed still counts, so the list is published once the expected
+                // total has arrived. A failure in the publish itself has already been counted, so
+                // this takes the count past the total and publishes nothing twice.
+                if (iMessageToRead == ++iNumberOfMessageAdded)
+                    FireSMSMessageCountAndListEvents();
             }
             finally
             {

@@ -169,9 +169,9 @@ namespace SMSEditor
                         }
                     }
                 }                
-                // The loop casts each item to _ContactItem, so a distribution list in the folder
-                // throws and ends the scan with the contacts collected so far.
-                foreach (Microsoft.Office.Interop.Outlook._ContactItem contactItem in otlkContacts.Items)
+                // Only contact items are read; distribution lists and other items in the folder
+                // are skipped.
+                foreach (Microsoft.Office.Interop.Outlook._ContactItem contactItem in otlkContacts.Items.OfType<Microsoft.Office.Interop.Outlook._ContactItem>())
                 {
                     string firstName = contactItem.FirstName == null ? string.Empty : contactItem.FirstName;
                     string lastName = contactItem.LastName == null ? string.Empty : contactItem.LastName;
@@ -345,11 +345,13 @@ namespace SMSEditor
             List<Contact> outlookContacts = cc.EndInvoke(result);
 
             // notify the event that the contact list has been loaded.
-            if (contactListUpdateHandler != null)
+            // Read once, so a subscriber removed on another thread meanwhile cannot leave it null.
+            ContactListUpadateHanlder handler = contactListUpdateHandler;
+            if (handler != null)
             {
                 // Runs on a thread-pool thread, not the UI thread, so subscribers must marshal any
                 // UI work themselves.
-                contactListUpdateHandler(ContactListType.Outlook, outlookContacts);
+                handler(ContactListType.Outlook, outlookContacts);
             }
             contactsFromOutlook = outlookContacts;
            App.LogTrace(false,"-Contact.CallbackForGetContactsFromOutlook",false);
@@ -366,9 +368,10 @@ namespace SMSEditor
             List<Contact> smsMessageContacts = cc.EndInvoke(result);
 
             // notify the event that the contact list has been loaded.
-            if (contactListUpdateHandler != null)
+            ContactListUpadateHanlder handler = contactListUpdateHandler;
+            if (handler != null)
             {
-                contactListUpdateHandler(ContactListType.SMSMessage, smsMessageContacts);
+                handler(ContactListType.SMSMessage, smsMessageContacts);
             }
             contactsFromSMS = smsMessageContacts;
            App.LogTrace(false,"-Contact.CallbackForGetContactsFromSMSMessageList",false);

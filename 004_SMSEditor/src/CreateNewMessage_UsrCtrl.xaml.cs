@@ -230,15 +230,16 @@ namespace SMSEditor
 
 
         /// <summary>
-        /// The counter shows characters left out of the limit. With the limit at 160, a
-        /// 10-character body shows 150/160, and a 160-character body shows 0/160.
+        /// The counter shows characters left out of the limit. With the limit at 160, an empty body
+        /// or the placeholder shows 160/160, a 10-character body 150/160, and a 160-character body
+        /// 0/160.
         /// </summary>
         private void CreateNewMessageBodyTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
             int iTbCharCount = this.CreateNewMessageBodyTextBox.Text.Length;
             if (iTbCharCount <= 0)
             {
-                this.CreateNewMessageLengthTextBlock.Text = string.Format("0/{0}", this.iMessageMaxLength);
+                this.CreateNewMessageLengthTextBlock.Text = string.Format("{0}/{0}", this.iMessageMaxLength);
             }
             else if (iTbCharCount < this.iMessageMaxLength)
             {
@@ -246,7 +247,7 @@ namespace SMSEditor
                 if ((this.CreateNewMessageBodyTextBox.Text == this.stringCreateNewMessageBody) &&
                     (this.CreateNewMessageBodyTextBox.FontStyle == FontStyles.Italic))
                 {
-                    this.CreateNewMessageLengthTextBlock.Text = string.Format("0/{0}", this.iMessageMaxLength);
+                    this.CreateNewMessageLengthTextBlock.Text = string.Format("{0}/{0}", this.iMessageMaxLength);
                 }
                 // En caso contrario //
                 else

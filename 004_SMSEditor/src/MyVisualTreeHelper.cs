@@ -40,7 +40,7 @@ namespace SMSEditor
             }
             else
             {
-                return FindParent<T>(parent);
+                return FindParent<T>(parent, predicate);
             }
         }
         /// <summary>

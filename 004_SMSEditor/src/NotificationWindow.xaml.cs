@@ -49,6 +49,7 @@ namespace SMSEditor
         {
             App.SetFlowDirection(this);
             this.InitializeComponent();
+            this.NotificationMessageTextBlock.Text = message;
             if (messageNotificationWindowType == MessageNotificationWindowType.Notification)
             {
                 // Notification style sits 10 units in from the owner's left edge and 10 units
@@ -113,8 +114,9 @@ namespace SMSEditor
             this.NotificationWindowCloseButton.Click += new RoutedEventHandler(this.NotificationWindowCloseButton_Click);
             this.NotificationWindowDoneButton.Click += new RoutedEventHandler(this.NotificationWindowDoneButton_Click);
             // This static subscription keeps the window reachable until it is removed in
-            // RemoveEvents, so every close path goes through CloseWindow.
+            // RemoveEvents, which also runs when the window is closed any other way.
             BTW_SMS_EventHelper.SMSMessageStatusEvent += new BTW_SMS_EventHelper.SMSMessageStatusHandler(this.BTW_SMS_EventHelper_SMSMessageStatusEvent);
+            base.Closed += delegate { this.RemoveEvents(); };
             base.Loaded += new RoutedEventHandler(this.NotificationWindow_Loaded);
             this.objArray = commandMethodParameters;
             this.commandMethodType = commandMethodType;
@@ -224,6 +226,11 @@ namespace SMSEditor
 
         private void RemoveEvents()
         {
+            // The timer stops with the window, so it does not tick on after the close.
+            if (this.timer != null)
+            {
+                this.timer.Stop();
+            }
             this.NotificationWindowCloseButton.Click -= new RoutedEventHandler(this.NotificationWindowCloseButton_Click);
             this.NotificationWindowDoneButton.Click -= new RoutedEventHandler(this.NotificationWindowDoneButton_Click);
             BTW_SMS_EventHelper.SMSMessageStatusEvent -= new BTW_SMS_EventHelper.SMSMessageStatusHandler(this.BTW_SMS_EventHelper_SMSMessageStatusEvent);

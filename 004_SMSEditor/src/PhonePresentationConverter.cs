@@ -30,10 +30,16 @@ namespace SMSEditor
         // From UI to DataModel
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
         {
-            string[] aTemp = new string[4];
-            // Fixed slices: characters 0-2, then 3-15, then 16-17, then the whole text. Input
-            // shorter than 18 characters makes Substring throw.
-            aTemp = new string[] { value.ToString().Substring(0, 3), value.ToString().Substring(3, 13), value.ToString().Substring(16, 2), value.ToString() };
+            string[] aTemp = new string[2];
+            // Splits the "number (type)" text that Convert makes back into the number and the
+            // type; text without " (" is the whole number, with the type NotDefined that Convert
+            // leaves out.
+            string sText = value.ToString();
+            int iTypeStart = sText.LastIndexOf(" (");
+            if (iTypeStart >= 0 && sText.EndsWith(")"))
+                aTemp = new string[] { sText.Substring(0, iTypeStart), sText.Substring(iTypeStart + 2, sText.Length - iTypeStart - 3) };
+            else
+                aTemp = new string[] { sText, Contact.ContactType.NotDefined.ToString() };
             return aTemp;
         }
 

@@ -239,8 +239,9 @@ namespace BTWLyncIntf
                     break;
                 case ClientState.SignedIn:
                     // Reports network availability to the headset on sign-in. OnClientSignOut
-                    // reports its loss.
-                    btw.NetworkService(1);
+                    // reports its loss. btw may still be null if sign-in comes before SetupBTW.
+                    if (btw != null)
+                        btw.NetworkService(1);
                     break;
                 default:
                     break;
@@ -307,22 +308,25 @@ namespace BTWLyncIntf
         }
 
         /// <summary>
-        /// Runs GetAudioCallLogs on a pool thread and blocks the caller until the callback signals
-        /// or 60 seconds pass. On timeout g_nPhoneBookCount keeps its previous value.
+        /// Runs GetAudioCallLogs on a pool thread, blocks the caller until that call completes or
+        /// 60 seconds pass, and returns its count. On timeout it returns 0 and the late count is
+        /// never read.
         /// </summary>
-        private static void GetAudioLogs(int logType, bool bRequestLogs)
+        private static int GetAudioLogs(int logType, bool bRequestLogs)
         {
             try
             {
                 AudioCallLogDelegate del = new AudioCallLogDelegate(GetAudioCallLogs);
-                IAsyncResult result = del.BeginInvoke(logType, bRequestLogs, new AsyncCallback(GetAudioCallLogsCallback), del);
+                IAsyncResult result = del.BeginInvoke(logType, bRequestLogs, null, del);
                 // Block the worked thread until the calllogs are retrieved
-                g_AutoResetEvent.WaitOne(MAX_EWS_REQUEST_TIMEOUT);
+                if (result.AsyncWaitHandle.WaitOne(MAX_EWS_REQUEST_TIMEOUT))
+                    return del.EndInvoke(result);
             }
             catch (Exception e)
             {
                 ODS("GetAudioLogs() - Exception caught: " + e.Message.ToString());
             }
+            return 0;
         }
         /// <summary>
         /// The count is always reset to 0 first, so a signed-out client or a speed-dial request
@@ -357,7 +361,7 @@ namespace BTWLyncIntf
             }
             else if (type != BTW_PBTYPE_SPEED_DIAL) // This does not apply to Lync
             {
-                GetAudioLogs(type, false);
+                g_nPhoneBookCount = GetAudioLogs(type, false);
             }
             count = g_nPhoneBookCount;
             ODS("OnGetPhoneBookCount() Exited g_nPhoneBookCount = " + g_nPhoneBookCount);
@@ -800,7 +804,14 @@ namespace BTWLyncIntf
                 iConf = 1;
             iBatt = 0;
 
-            sNum = conv.Modalities[ModalityTypes.AudioVideo].Participant.Contact.Uri.ToString();
+            foreach (Participant participant in conv.Participants)
+            {
+                if (participant.IsSelf == false)
+                {
+                    sNum = participant.Contact.Uri.ToString();
+                    break;
+                }
+            }
             btw.CurrentCallsInfo(call_id, iState, iDirection, iConf, iBatt, sNum);
         }
         /// <summary>
@@ -932,7 +943,14 @@ namespace BTWLyncIntf
             if (contact.Length == 0)
             {
                 g_fRedialing = true;
-                contact = GetLastDialedContact();
+                try
+                {
+                    contact = GetLastDialedContact();
+                }
+                catch (Exception ex)
+                {
+                    ODS("OnCall() - Exception caught: " + ex.Message.ToString());
+                }
             }
             if (contact.Length > 0)
             {
@@ -1160,8 +1178,8 @@ namespace BTWLyncIntf
 
         }
         /// <summary>
-        /// Each time this sees Connecting, it adds the handlers again, so a conversation can end up
-        /// with duplicate subscriptions and duplicate reports.
+        /// Each time this sees Connecting, it attaches the handlers again, removing them first, so a
+        /// conversation keeps one subscription of each.
         /// </summary>
         private static void OnModalityStateChange(object o,ModalityStateChangedEventArgs args)
         {
@@ -1173,6 +1191,8 @@ namespace BTWLyncIntf
                 ODS("Outgoing call");
                 btw.PhoneCallStatus(g_fRedialing ? 4 : 1);
                 UpdateNumberCallsChanged();
+                mod.Conversation.StateChanged -= new System.EventHandler<ConversationStateChangedEventArgs>(OnConversationStateChanged);
+                mod.Conversation.Modalities[ModalityTypes.AudioVideo].ModalityStateChanged -= new System.EventHandler<ModalityStateChangedEventArgs>(OnModalityStateChange);
                 mod.Conversation.StateChanged += new System.EventHandler<ConversationStateChangedEventArgs>(OnConversationStateChanged);
                 mod.Conversation.Modalities[ModalityTypes.AudioVideo].ModalityStateChanged += new System.EventHandler<ModalityStateChangedEventArgs>(OnModalityStateChange);
             }
@@ -1856,7 +1876,7 @@ namespace BTWLyncIntf
                             voipName = email.From.Address;
                             userName = email.From.Name;
                         }
-                        ODS("FindItems()- CallLogInfo: id = " + id.ToString() + " timeStamp = " + timeStamp.ToString() + " voipName = " + voipName.ToString() + " userName = " + userName.ToString());
+                        ODS("FindItems()- CallLogInfo: id = " + id.ToString() + " timeStamp = " + timeStamp.ToString() + " voipName = " + voipName + " userName = " + userName);
 
                         btw.CallLogInfo(id, timeStamp, voipName, userName);
                     }

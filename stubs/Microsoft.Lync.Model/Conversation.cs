@@ -2,7 +2,8 @@
 // conversation's audio/video modality runs Disconnected -> Connecting -> Connected for a call
 // the user places (Connected once the far end answers), Notified -> Connected for a ringing call
 // the user takes, Connected <-> OnHold, and Disconnected when it ends. Participants lists the far
-// parties only. The client's thread carries out the requests and raises the events (see
+// parties only; a conversation's modalities are the user's own, so their Participant is the user,
+// as in the client API. The client's thread carries out the requests and raises the events (see
 // ClientThread in LyncClient.cs).
 using System;
 using System.Collections.Generic;
@@ -66,6 +67,8 @@ namespace Microsoft.Lync.Model.Conversation
         int lastNumber;
 
         internal ConversationManager(LyncClient client) { this.client = client; }
+
+        internal LyncClient Client { get { return client; } }
 
         // A copy, so that a caller may end conversations while it walks the list.
         public IList<Conversation> Conversations
@@ -150,6 +153,7 @@ namespace Microsoft.Lync.Model.Conversation
         public IDictionary<ModalityTypes, Modality> Modalities { get { return modalities; } }
         public IDictionary<ConversationProperty, object> Properties { get { return properties; } }
         public IList<Participant> Participants { get { lock (participants) return participants.ToList().AsReadOnly(); } }
+        internal Participant Self { get { return new Participant(manager.Client.Self.Contact, true); } }
 
         public event EventHandler<ParticipantCollectionChangedEventArgs> ParticipantAdded;
         public event EventHandler<ConversationStateChangedEventArgs> StateChanged;
@@ -242,7 +246,7 @@ namespace Microsoft.Lync.Model.Conversation
         public Conversation Conversation { get; private set; }
         public ModalityState State { get; private set; }
 
-        public Participant Participant { get { return Conversation.Participants.FirstOrDefault(); } }
+        public Participant Participant { get { return Conversation.Self; } }
 
         public event EventHandler<ModalityStateChangedEventArgs> ModalityStateChanged;
 

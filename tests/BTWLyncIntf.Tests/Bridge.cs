@@ -23,8 +23,15 @@ namespace BTWLyncIntf.Tests
 
         public Process Program { get; private set; }
 
-        public static Bridge Start(bool stackServer = true, bool lync = true, bool trace = false)
+        // mailbox: the Exchange mailbox's data in place of mailbox.xml; ready: false returns as soon
+        // as the program has started, before it has subscribed to the headset.
+        public static Bridge Start(bool stackServer = true, bool lync = true, bool trace = false, string mailbox = null, bool ready = true)
         {
+            string run = runFolder.Value;
+            if (mailbox == null)
+                File.Copy(Path.Combine(Metadata("DataFolder"), "mailbox.xml"), Path.Combine(run, "mailbox.xml"), true);
+            else
+                File.WriteAllText(Path.Combine(run, "mailbox.xml"), mailbox);
             Bridge bridge = new Bridge();
             if (stackServer)
                 bridge.placeholders["BTStackServer"] = StartAs("./BTStackServer 600", false, false);
@@ -53,7 +60,7 @@ namespace BTWLyncIntf.Tests
             // Once the headset answers, the program has subscribed to it and to the Lync client.
             try
             {
-                if (stackServer && lync)
+                if (stackServer && lync && ready)
                     bridge.Do();
             }
             catch
@@ -166,16 +173,15 @@ namespace BTWLyncIntf.Tests
         // Lays out the run folder once for the test run and makes the account if it is missing.
         static string Prepare()
         {
-            Func<string, string> metadata = key => typeof(Bridge).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == key).Value;
             string run = Path.Combine(Path.GetTempPath(), "btwlyncintf-tests");
             if (Directory.Exists(run))
                 Directory.Delete(run, true);
             Directory.CreateDirectory(run);
-            string program = metadata("ProgramFolder");
+            string program = Metadata("ProgramFolder");
             foreach (string file in Directory.GetFiles(program, "*.exe").Concat(Directory.GetFiles(program, "*.dll")))
                 File.Copy(file, Path.Combine(run, Path.GetFileName(file)), true);
             foreach (string name in new[] { "lync.xml", "mailbox.xml", "directory.txt" })
-                File.Copy(Path.Combine(metadata("DataFolder"), name), Path.Combine(run, name), true);
+                File.Copy(Path.Combine(Metadata("DataFolder"), name), Path.Combine(run, name), true);
             // Mono names another process after its executable file: the program runs on a copy of
             // mono named BTWLyncIntf, the name of its own already-running check.
             File.Copy(Which("mono"), Path.Combine(run, "BTWLyncIntf"), true);
@@ -191,6 +197,11 @@ namespace BTWLyncIntf.Tests
                 Run("useradd", "--badname -M '" + Account + "'");
             Run("chmod", "-R a+rwX " + run);
             return run;
+        }
+
+        static string Metadata(string key)
+        {
+            return typeof(Bridge).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == key).Value;
         }
 
         static int Run(string file, string arguments)

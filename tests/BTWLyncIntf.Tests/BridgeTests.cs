@@ -276,6 +276,63 @@ namespace BTWLyncIntf.Tests
         }
 
         [Fact]
+        public void SendsCallLogsWhoseFarPartyHasNoNameOrIsTheUser()
+        {
+            const string mailbox = @"<mailboxes><mailbox address=""alice@evritra.example"">
+                <folder name=""Microsoft.OCS.Voice.Local.Conversation History"">
+                  <item class=""IPM.Note.Microsoft.Conversation.Voice"" received=""2026-05-01T09:00:00"" conversation=""CONV-0001"">
+                    <from address=""erin@evritra.example"" /><to address=""alice@evritra.example"" name=""Alice Example"" /></item>
+                  <item class=""IPM.Note.Microsoft.Conversation.Voice"" received=""2026-05-02T09:00:00"" conversation=""CONV-0002"">
+                    <from address=""alice@evritra.example"" name=""Alice Example"" /><to address=""erin@evritra.example"" /></item>
+                  <item class=""IPM.Note.Microsoft.Conversation.Voice"" received=""2026-05-03T09:00:00"" conversation=""CONV-0003"">
+                    <from address=""alice@evritra.example"" name=""Alice Example"" /><to address=""alice@evritra.example"" name=""Alice Example"" /></item>
+                </folder>
+                <folder name=""Microsoft.OCS.Voice.Local.Missed Conversations"" /></mailbox></mailboxes>";
+            using (Bridge bridge = Bridge.Start(mailbox: mailbox))
+            {
+                Assert.Contains("headset< GetPhoneBookLogs: logCount=3", bridge.Do("headset GetPhoneBookLogs 12"));
+                Assert.Equal(new[]
+                {
+                    "headset> CallLogInfo(\"CONV-0003\", 46145, \"\", \"\")",
+                    "headset> CallLogInfo(\"CONV-0002\", 46144, \"erin@evritra.example\", \"\")",
+                    "headset> CallLogInfo(\"CONV-0001\", 46143, \"erin@evritra.example\", \"\")",
+                }, bridge.WaitFor("headset> CallLogInfo", 3));
+            }
+        }
+
+        [Fact]
+        public void CountsWhileEarlierLogsAreStillBeingSent()
+        {
+            using (Bridge bridge = Bridge.Start())
+            {
+                for (int i = 0; i < 3; i++)
+                    Assert.Contains("headset< GetPhoneBookCount: Count=2", bridge.Do("headset GetPhoneBookLogs 14", "headset GetPhoneBookCount 2"));
+            }
+        }
+
+        [Fact]
+        public void ReportsEachStateOfADialedCallOnce()
+        {
+            using (Bridge bridge = Bridge.Start())
+            {
+                List<string> lines = Headset(bridge.Do("headset Call +15550101", "lync answer " + Bob, "lync hangup " + Bob));
+                Assert.Equal(new[] { "headset> PhoneCallStatus(1)", "headset> PhoneCallStatus(2)", "headset> PhoneCallStatus(3)" }, lines.Where(l => l.Contains("PhoneCallStatus")));
+            }
+        }
+
+        [Fact]
+        public void SignsInBeforeTheHeadsetIsSetUp()
+        {
+            using (Bridge bridge = Bridge.Start(ready: false))
+            {
+                bridge.Until("directory> FindOne(sAMAccountName=alice)");
+                List<string> lines = bridge.Do("lync signin", "headset GetNetStatus");
+                Assert.DoesNotContain(lines, l => l.StartsWith("lync< failed"));
+                Assert.Contains("headset< GetNetStatus: netStatus=1", lines);
+            }
+        }
+
+        [Fact]
         public void TellsTheHeadsetOfSignInAndSignOut()
         {
             using (Bridge bridge = Bridge.Start())

@@ -146,6 +146,36 @@ namespace EvritraPatchUtility.Tests
         }
 
         [Fact]
+        public void CommandsKeepAllTheirArgumentsQuotedOrNot()
+        {
+            ConfigManager.UpdateMode = UpdateModeEnum.UpdatePatch;
+            string manifest = Write("commands.xml", Manifests.SelfUpdator("999.0.0.0").Replace("Setup.exe 0", "Setup.exe 0 /norestart")
+                + Manifests.Update("EVRITRA-HW1-FW1-D1", "Critical", false, "false", install: "\"Setup.exe\" 0 /quiet \"/log:a b\"",
+                    applicability: "ApplicabilityCheck.exe \"/a b\" /x")
+                + Manifests.Update("EVRITRA-HW2-FW1-D1", "Critical", false, "false", install: "Setup.exe 0 /quiet \"/log:a b\""));
+            ManifestParser parser = new ManifestParser(manifest);
+
+            Command selfUpdate = parser.GetSelfUpdator().InstallCommand;
+            PatchInfo quoted = parser.GetPatchInfo(new UpdateInformation(new[] { "evritra", "hw1", "fw1", "d1" }));
+            PatchInfo unquoted = parser.GetPatchInfo(new UpdateInformation(new[] { "evritra", "hw2", "fw1", "d1" }));
+
+            Assert.Equal("0 /norestart", selfUpdate.Arguments);
+            Assert.Equal("ApplicabilityCheck.exe", quoted.ApplicabilityCommand.FileName);
+            Assert.Equal("\"/a b\" /x", quoted.ApplicabilityCommand.Arguments);
+            Assert.Equal("Setup.exe", quoted.InstallCommand.FileName);
+            Assert.Equal(" 0 /quiet \"/log:a b\"", quoted.InstallCommand.Arguments);
+            Assert.Equal("Setup.exe", unquoted.InstallCommand.FileName);
+            Assert.Equal("0 /quiet \"/log:a b\"", unquoted.InstallCommand.Arguments);
+        }
+
+        [Fact]
+        public void EventIDsDifferWhenTheFieldsDiffer()
+        {
+            Assert.NotEqual(EventIDGenerator.ComputeEventID(new[] { "AB", "C" }), EventIDGenerator.ComputeEventID(new[] { "A", "BC" }));
+            Assert.NotEqual(EventIDGenerator.ComputeEventID(new[] { "d\u00e9mo.exe" }), EventIDGenerator.ComputeEventID(new[] { "d\u00e8mo.exe" }));
+        }
+
+        [Fact]
         public void SignatureAndSchemaChecksRejectTamperedAndMalformedManifests()
         {
             string[] werSchemas = { Paths.Utility("Manifest.xsd"), Paths.Utility("ManifestSignature.xsd") };

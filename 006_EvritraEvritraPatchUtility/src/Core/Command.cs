@@ -131,8 +131,7 @@ namespace Evritra.EvritraPatchUtility.Core
                 si.Arguments = arg;
 
                 // Hiding the window needs UseShellExecute set to false. The Verb set below is
-                // honored only while shell execute stays on, which is the default left when the
-                // window is shown.
+                // honored only with shell execute on, so it turns shell execute back on.
                 if (hideWindow)
                 {
                     si.UseShellExecute = false;
@@ -149,6 +148,7 @@ namespace Evritra.EvritraPatchUtility.Core
                     {
                         EventLogger.WriteInfo("Target application require elevation.");
                         processTask.StartInfo.Verb = "runas";
+                        processTask.StartInfo.UseShellExecute = true;
                     }
                 }
 

@@ -34,15 +34,16 @@ namespace Evritra.EvritraPatchUtility.Core
                     List<byte> bytes = new List<byte>(1024);
                     foreach (string s in sArray)
                     {
-                        // Values are concatenated with no separator, so {"AB","C"} and {"A","BC"}
-                        // hash to the same ID. ASCII maps every non-ASCII character to '?', so
-                        // such inputs can collide too.
-                        bytes.AddRange(Encoding.ASCII.GetBytes(s));
+                        // Each value ends with a zero byte, so {"AB","C"} and {"A","BC"} hash to
+                        // different IDs, and UTF-8 keeps non-ASCII characters apart.
+                        bytes.AddRange(Encoding.UTF8.GetBytes(s));
+                        bytes.Add(0);
                     }
 
                     SHA1 sha = SHA1.Create();
                     byte[] content = bytes.ToArray();
                     byte[] hash = sha.ComputeHash(content);
+                    sha.Dispose();
                     // A 20-byte SHA1 hash gives "01-AB-..." from BitConverter; removing dashes
                     // leaves 40 uppercase hex characters.
                     digest = BitConverter.ToString(hash).Replace("-", "");

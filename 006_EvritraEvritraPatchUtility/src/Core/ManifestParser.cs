@@ -352,22 +352,22 @@ namespace Evritra.EvritraPatchUtility.Core
         /// </summary>
         private static PatchInfo GetPatchInfoFromInnerXml(string innerXml)
         {
-            // Checks for the optional elements by substring anywhere in the element text. A
-            // description containing the word also sets the flag.
+            // Checks for the optional elements by their start tag in the element text; a word in
+            // a description is escaped there, so it does not set the flag.
             bool containsApplicabilityCmd = false;
-            if (innerXml.Contains("ApplicabilityCmd"))
+            if (innerXml.Contains("<ApplicabilityCmd"))
             {
                 containsApplicabilityCmd = true;
             }
 
             bool containsPlatform = false;
-            if (innerXml.Contains("Platform"))
+            if (innerXml.Contains("<Platform"))
             {
                 containsPlatform = true;
             }
 
             bool containsTestMode = false;
-            if (innerXml.Contains("TestMode"))
+            if (innerXml.Contains("<TestMode"))
             {
                 containsTestMode = true;
             }
@@ -556,30 +556,23 @@ namespace Evritra.EvritraPatchUtility.Core
             cmd = string.Empty;
             arg = string.Empty;
             string[] array;
-            if (strCmdAndArg.Contains(@"""")) //path and argument contain space, in this case, we identify the portion in ""...""" as path, and the following portion as argument
+            if (strCmdAndArg.StartsWith(@"""")) //path contains space, in this case, we identify the portion in ""...""" as path, and all that follows as argument
             {
-                // Example: "\"C:\\a b\\setup.exe\" /q" splits into "C:\\a b\\setup.exe" and " /q",
-                // giving the command and " /q" as the argument, leading space kept.
-                array = strCmdAndArg.Split(new string[] { @"""" }, StringSplitOptions.RemoveEmptyEntries);
-                cmd = array[0];
-                if (array.Length > 1)       // some times it may contains ws before the start of argument
+                // Example: "\"C:\\a b\\setup.exe\" /q \"/log:a b\"" splits into "C:\\a b\\setup.exe" and
+                // " /q \"/log:a b\"", giving the command and the rest as the argument, leading space kept.
+                array = strCmdAndArg.Split(new string[] { @"""" }, 3, StringSplitOptions.None);
+                cmd = array[1];
+                if (array.Length > 2)
                 {
-                    if (array[1].Trim() != string.Empty)
-                    {
-                        arg = array[1];
-                    }
-                    else if (array.Length >= 3)  // there is at least 3 item
-                    {
-                        arg = array[2];
-                    }
+                    arg = array[2];
                 }
             }
             else
             {
-                // Without quotes only the first word after the command becomes the argument. In
-                // "setup.exe /q /norestart", "/norestart" is dropped. Empty text makes array[0]
-                // throw.
-                array = strCmdAndArg.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+                // Without quotes the first word is the command and all that follows, quotes
+                // included, the argument: "setup.exe /q /norestart" gives "/q /norestart". Empty
+                // text makes array[0] throw.
+                array = strCmdAndArg.Split(new string[] { " " }, 2, StringSplitOptions.RemoveEmptyEntries);
                 cmd = array[0];
                 arg = array.Length > 1 ? array[1] : string.Empty;
             }
@@ -658,25 +651,18 @@ namespace Evritra.EvritraPatchUtility.Core
             cmd = string.Empty;
             arg = string.Empty;
             string[] array;
-            if (strCmdAndArg.Contains(@"""")) //path and argument contain space, in this case, we identify the portion in ""...""" as path, and the following portion as argument
+            if (strCmdAndArg.StartsWith(@"""")) //path contains space, in this case, we identify the portion in ""...""" as path, and all that follows as argument
             {
-                array = strCmdAndArg.Split(new string[] { @"""" }, StringSplitOptions.RemoveEmptyEntries);
-                cmd = array[0];
-                if (array.Length > 1)       // some times it may contains ws before the start of argument
+                array = strCmdAndArg.Split(new string[] { @"""" }, 3, StringSplitOptions.None);
+                cmd = array[1];
+                if (array.Length > 2)
                 {
-                    if (array[1].Trim() != string.Empty)
-                    {
-                        arg = array[1];
-                    }
-                    else if (array.Length >= 3)  // there is at least 3 item
-                    {
-                        arg = array[2];
-                    }
+                    arg = array[2];
                 }
             }
             else
             {
-                array = strCmdAndArg.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+                array = strCmdAndArg.Split(new string[] { " " }, 2, StringSplitOptions.RemoveEmptyEntries);
                 cmd = array[0];
                 arg = array.Length > 1 ? array[1] : string.Empty;
             }

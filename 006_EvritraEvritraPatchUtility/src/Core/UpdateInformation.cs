@@ -125,23 +125,23 @@ namespace Evritra.EvritraPatchUtility.Core
         /// <returns>Return true if all update information is valid.</returns>
         private bool Validate()
         {
-            if (this.makerid == "true")
+            if (this.makerid == "TRUE")
             {
                 EventLogger.WriteError("makerid is not provided");
                 return false;
             }
 
-            if (this.hardwareid == "true")
+            if (this.hardwareid == "TRUE")
             {
                 EventLogger.WriteError("hardwareid is not provided");
                 return false;
             }
-            if (this.firmwareversion == "true")
+            if (this.firmwareversion == "TRUE")
             {
                 EventLogger.WriteError("firmwareversion is not provided");
                 return false;
             }
-            if (this.dataversion == "true")
+            if (this.dataversion == "TRUE")
             {
                 EventLogger.WriteError("dataversion is not provided");
                 return false;

@@ -108,9 +108,11 @@ namespace Evritra.EvritraPatchUtility.Engine
             XmlReaderSettings xmlReaderSettings = new XmlReaderSettings();
             foreach (string file in schemaFiles)
             {
-                XmlTextReader schemaReader = new XmlTextReader(file);
-                // A null target namespace makes each schema use its own targetNamespace.
-                xmlReaderSettings.Schemas.Add(null, schemaReader);
+                using (XmlTextReader schemaReader = new XmlTextReader(file))
+                {
+                    // A null target namespace makes each schema use its own targetNamespace.
+                    xmlReaderSettings.Schemas.Add(null, schemaReader);
+                }
             }
 
             xmlReaderSettings.ValidationType = ValidationType.Schema;

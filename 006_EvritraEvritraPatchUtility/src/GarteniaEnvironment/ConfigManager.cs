@@ -361,8 +361,8 @@ namespace Evritra.EvritraPatchUtility.GarteniaEnvironment
         {
             get
             {
-                // Outside WERPatch mode, the getter only returns the field. The setter must have
-                // run first, or the cast of a null value throws.
+                // Outside WERPatch mode, the getter only returns the field; before the setter
+                // has run it gives the same default as WERPatch mode, asking.
                 if (updatemode == UpdateModeEnum.WERPatch)
                 {
                     if (askBeforeSearch == null)
@@ -410,7 +410,7 @@ namespace Evritra.EvritraPatchUtility.GarteniaEnvironment
                         }
                     }
                 }
-                return (bool)askBeforeSearch;
+                return askBeforeSearch ?? true;
             }
             set
             {

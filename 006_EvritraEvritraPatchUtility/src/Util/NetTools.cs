@@ -29,6 +29,7 @@ namespace Evritra.EvritraPatchUtility.Util
                     byte[] buffer = Encoding.ASCII.GetBytes(data);
                     int timeout = 120;
                     PingReply reply = ping.Send(domainName, timeout, buffer, pingOptions);
+                    ping.Dispose();
                     if (reply.Status == IPStatus.Success)
                     {
                         flagOfAvailable = true;

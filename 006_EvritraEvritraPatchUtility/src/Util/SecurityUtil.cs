@@ -71,7 +71,7 @@ namespace Evritra.EvritraPatchUtility.Util
         }
 
 
-        [DllImport("kernel32.dll")]
+        [DllImport("kernel32.dll", SetLastError = true)]
         static extern bool CreateProcess(string lpApplicationName, 
         string lpCommandLine, ref SECURITY_ATTRIBUTES lpProcessAttributes,
         ref SECURITY_ATTRIBUTES  lpThreadAttributes, bool bInheritHandles, 
@@ -189,7 +189,7 @@ namespace Evritra.EvritraPatchUtility.Util
                     ref si,
                     out pi))
                 {
-                    retCode = GetLastError();
+                    retCode = (uint)Marshal.GetLastWin32Error();
                 }
                 else
                 {

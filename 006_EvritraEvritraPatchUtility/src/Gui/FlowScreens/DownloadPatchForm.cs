@@ -92,6 +92,7 @@ namespace Evritra.EvritraPatchUtility.Gui.FlowScreens
             catch (Exception ex)
             {
                 EventLogger.WriteException(string.Format("Unknown exception occurred when downloading patch. Error massage: {0}", ex.Message));
+                e.Result = false;
             }
             if (backgroundWorker1.CancellationPending)
             {
@@ -161,7 +162,9 @@ namespace Evritra.EvritraPatchUtility.Gui.FlowScreens
                 {
                     if (ConfigManager.CustomMode)
                     {
-                        new ParameterizedThreadStart(InstallPatchInCustomMode).BeginInvoke(this.ParentForm, null, null);
+                        ParameterizedThreadStart install = InstallPatchInCustomMode;
+                        // EndInvoke raises what the install threw, to the unhandled exception handler.
+                        install.BeginInvoke(this.ParentForm, install.EndInvoke, null);
                     }
                     else
                     {

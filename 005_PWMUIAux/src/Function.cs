@@ -17,10 +17,9 @@ namespace PWMUIAux
         public static int LoadAssembly(string pwzArgument)
         {
 
-            Thread thread = Thread.CurrentThread;
             // The tray menu window is created on this thread, and UI windows need a
             // single-threaded apartment.
-            thread.SetApartmentState(ApartmentState.STA);
+            Thread.CurrentThread.SetApartmentState(ApartmentState.STA);
 
             PWMUICtlDll pwmuictl = new PWMUICtlDll();
             pwmuictl.InitializeCompulsorily();
@@ -40,9 +39,8 @@ namespace PWMUIAux
         /// <returns>Returns 0</returns>
         public static int ShowTrayMenu(string pwzArgument)
         {
-            Thread thread = Thread.CurrentThread;
             // The menu is built on this thread, so it must be STA here too.
-            thread.SetApartmentState(ApartmentState.STA);
+            Thread.CurrentThread.SetApartmentState(ApartmentState.STA);
 
             TaskTrayMenu taskTrayMenu = new TaskTrayMenu();
 

@@ -185,8 +185,6 @@ namespace PWMUI
 
         private void browseActionBtn_Click(object sender, RoutedEventArgs e)
         {
-            ExceptionListData tempData = new ExceptionListData();
-
             this.folderBrowserDialog.RootFolder = Environment.SpecialFolder.MyComputer;
             this.openFileDialog.Filter = "exe files (*.exe)|*.exe";
             this.folderBrowserDialog.ShowNewFolderButton = false;

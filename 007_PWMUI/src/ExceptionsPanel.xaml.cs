@@ -215,7 +215,7 @@ namespace PWMUI
                 return;
 
             string title = (string)FindResource("CaptionPowerManager");
-            string caption = (string)FindResource("MessageConfirmExceptionDeletion");
+            string message = (string)FindResource("MessageConfirmExceptionDeletion");
 
             Evritra.PowerManager.PWMUICtl.Resource PWMRC = new Evritra.PowerManager.PWMUICtl.Resource();
             if (null != PWMRC)
@@ -223,7 +223,7 @@ namespace PWMUI
                 // The flag stays true only while the confirmation box is open and is cleared on
                 // both the No and Yes paths.
                 this.isChildWindowPopup = true;
-                if (false == PWMRC.ShowYesNoQuestionMessageBox(caption))
+                if (false == PWMRC.ShowYesNoQuestionMessageBox(message))
                 {
                     this.isChildWindowPopup = false;
                     return;

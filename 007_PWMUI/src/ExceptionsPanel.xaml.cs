@@ -59,7 +59,7 @@ namespace PWMUI
             return false;
         }
 
-        public void RefreshExceptions()
+        public void AddException()
         {
             ExceptionListData newData = new ExceptionListData();
             try
@@ -180,7 +180,7 @@ namespace PWMUI
             if (!ValidateInput())
                 return;
 
-            this.RefreshExceptions();
+            this.AddException();
         }
 
         private void browseActionBtn_Click(object sender, RoutedEventArgs e)

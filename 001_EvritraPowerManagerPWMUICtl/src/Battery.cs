@@ -150,7 +150,7 @@ namespace Evritra.PowerManager.PWMUICtl
 
 			if( _batteryScale!=null )
 			{
-				Module1.aej( _batteryScale );
+				Module1.PwrMgrBatteryScale_Destruct( _batteryScale );
 				Module1.delete( _batteryScale );
 			}
 			Module1.delete( sbs );
@@ -165,7 +165,7 @@ namespace Evritra.PowerManager.PWMUICtl
 
 			if( _batteryScale!=null )
 			{
-				Module1.aej( _batteryScale );
+				Module1.PwrMgrBatteryScale_Destruct( _batteryScale );
 				Module1.delete( _batteryScale );
 			}
 			Module1.delete( sbs );
@@ -284,7 +284,7 @@ namespace Evritra.PowerManager.PWMUICtl
 			}
 			uint	uID = 705;
 			// A non-zero result swaps in string 719 for the default 705.
-			if( Module1.alh( battery ) != 0 )
+			if( Module1.PwrMgrBattery_IsBuiltIn( battery ) != 0 )
 			{
 				uID = 719;
 			}
@@ -307,7 +307,7 @@ namespace Evritra.PowerManager.PWMUICtl
 			{
 				return "";
 			}
-			if( Module1.alm( battery ) != 0 )
+			if( Module1.PwrMgrBattery_IsNonGenuineNoticeOff( battery ) != 0 )
 			{
 				return "";
 			}

@@ -48,25 +48,25 @@ namespace Evritra.PowerManager.PWMUICtl
 		public unsafe bool IsCapable()
 		{
 			// Only a result of exactly 1 counts as true; any other value reads as false.
-			return Module1.amg( Module1.theExtremeBatteryLife() ) == 1;
+			return Module1.ExtremeBatteryLife_IsCapable( Module1.theExtremeBatteryLife() ) == 1;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsFirstUse()
 		{
-			return Module1.amh( Module1.theExtremeBatteryLife() ) == 1;
+			return Module1.ExtremeBatteryLife_IsFirstUse( Module1.theExtremeBatteryLife() ) == 1;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsEnable()
 		{
-			return Module1.ami( Module1.theExtremeBatteryLife() ) == 1;
+			return Module1.ExtremeBatteryLife_IsEnabled( Module1.theExtremeBatteryLife() ) == 1;
 		}
 
 		public unsafe string GetStatus()
 		{
 			// Status 0 selects string 713; any non-zero value selects 712.
-			int	uID = ( Module1.ami( Module1.theExtremeBatteryLife() ) == 0 ) ? 713 : 712;
+			int	uID = ( Module1.ExtremeBatteryLife_IsEnabled( Module1.theExtremeBatteryLife() ) == 0 ) ? 713 : 712;
 			
 			return res.LoadStringW((uint)uID );
 		}
@@ -76,17 +76,17 @@ namespace Evritra.PowerManager.PWMUICtl
 		/// </summary>
 		public unsafe void Enable()
 		{
-			if( Module1.ami( Module1.theExtremeBatteryLife() ) == 0 )
+			if( Module1.ExtremeBatteryLife_IsEnabled( Module1.theExtremeBatteryLife() ) == 0 )
 			{
-				Module1.amj( Module1.theExtremeBatteryLife() );
+				Module1.ExtremeBatteryLife_Enable( Module1.theExtremeBatteryLife() );
 			}
 		}
 
 		public unsafe void Disable()
 		{
-			if( Module1.ami( Module1.theExtremeBatteryLife() ) != 0 )
+			if( Module1.ExtremeBatteryLife_IsEnabled( Module1.theExtremeBatteryLife() ) != 0 )
 			{
-				Module1.amk( Module1.theExtremeBatteryLife() );
+				Module1.ExtremeBatteryLife_Disable( Module1.theExtremeBatteryLife() );
 			}
 		}
 

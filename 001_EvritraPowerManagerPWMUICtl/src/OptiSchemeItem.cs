@@ -71,7 +71,7 @@ namespace Evritra.PowerManager.PWMUICtl
 		{
 			bool result;
 
-			if (Module1.apk() != 0)
+			if (Module1.OptiScheme_IsAdvancedAtmCapable() != 0)
 			{
 				result = true;
 			}

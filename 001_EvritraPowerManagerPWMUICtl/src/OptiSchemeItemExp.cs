@@ -115,7 +115,7 @@ namespace Evritra.PowerManager.PWMUICtl
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool AdvancedATMIsCapable()
 		{
-			return Module1.apt() != 0;
+			return Module1.OptiSchemeExp_IsAdvancedAtmCapable() != 0;
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

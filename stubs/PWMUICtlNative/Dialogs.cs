@@ -48,17 +48,17 @@ namespace Evritra.PowerManager.PWMUICtl
 		{
 			using( Form dialog = CreateDialog( caption, new string[0], true ) )
 			{
-				CheckBox use = new CheckBox { Text = "Use Battery Stretch", AutoSize = true, Checked = ami( theExtremeBatteryLife() ) != 0 };
+				CheckBox use = new CheckBox { Text = "Use Battery Stretch", AutoSize = true, Checked = ExtremeBatteryLife_IsEnabled( theExtremeBatteryLife() ) != 0 };
 				dialog.Controls[0].Controls.Add( use );
 				if( dialog.ShowDialog() == DialogResult.OK )
 				{
 					if( use.Checked )
 					{
-						amj( theExtremeBatteryLife() );
+						ExtremeBatteryLife_Enable( theExtremeBatteryLife() );
 					}
 					else
 					{
-						amk( theExtremeBatteryLife() );
+						ExtremeBatteryLife_Disable( theExtremeBatteryLife() );
 					}
 				}
 			}

@@ -1,5 +1,5 @@
 // Stand-in for the native functions of the original mixed-mode DLL that the library calls as
-// Module1 (its <Module> class, with the native symbols under their mangled short names).
+// Module1 (its <Module> class), each named by what it does.
 // Device state comes from the data file through NativeData.
 using System;
 using System.Collections.Generic;
@@ -62,14 +62,14 @@ namespace Evritra.PowerManager.PWMUICtl
 		/// <summary>
 		/// CPwrMgrBatteryScale destructor; the scale holds nothing of its own.
 		/// </summary>
-		internal static void aej( CPwrMgrBatteryScale* p )
+		internal static void PwrMgrBatteryScale_Destruct( CPwrMgrBatteryScale* p )
 		{
 		}
 
 		/// <summary>
 		/// Non-zero for a built-in battery, which cannot be replaced by the user.
 		/// </summary>
-		internal static int alh( CPwrMgrBattery* p )
+		internal static int PwrMgrBattery_IsBuiltIn( CPwrMgrBattery* p )
 		{
 			return p->builtIn;
 		}
@@ -77,7 +77,7 @@ namespace Evritra.PowerManager.PWMUICtl
 		/// <summary>
 		/// Non-zero when the user has turned the non-genuine battery notice off.
 		/// </summary>
-		internal static int alm( CPwrMgrBattery* p )
+		internal static int PwrMgrBattery_IsNonGenuineNoticeOff( CPwrMgrBattery* p )
 		{
 			return p->nonGenuineNoticeOff;
 		}
@@ -87,28 +87,28 @@ namespace Evritra.PowerManager.PWMUICtl
 			return Instance<CExtremeBatteryLife>( ref extremeBatteryLife );
 		}
 
-		internal static int amg( CExtremeBatteryLife* p )
+		internal static int ExtremeBatteryLife_IsCapable( CExtremeBatteryLife* p )
 		{
 			return NativeData.GetInt( ExtremeBatteryLife, "Capable" );
 		}
 
-		internal static int amh( CExtremeBatteryLife* p )
+		internal static int ExtremeBatteryLife_IsFirstUse( CExtremeBatteryLife* p )
 		{
 			return NativeData.GetInt( ExtremeBatteryLife, "FirstUse" );
 		}
 
-		internal static int ami( CExtremeBatteryLife* p )
+		internal static int ExtremeBatteryLife_IsEnabled( CExtremeBatteryLife* p )
 		{
 			return NativeData.GetInt( ExtremeBatteryLife, "Enabled" );
 		}
 
-		internal static void amj( CExtremeBatteryLife* p )
+		internal static void ExtremeBatteryLife_Enable( CExtremeBatteryLife* p )
 		{
 			NativeData.SetInt( ExtremeBatteryLife, "Enabled", 1 );
 			NativeData.SetInt( ExtremeBatteryLife, "FirstUse", 0 );
 		}
 
-		internal static void amk( CExtremeBatteryLife* p )
+		internal static void ExtremeBatteryLife_Disable( CExtremeBatteryLife* p )
 		{
 			NativeData.SetInt( ExtremeBatteryLife, "Enabled", 0 );
 		}
@@ -116,12 +116,12 @@ namespace Evritra.PowerManager.PWMUICtl
 		/// <summary>
 		/// Advanced adaptive thermal management, old and new query.
 		/// </summary>
-		internal static int apk()
+		internal static int OptiScheme_IsAdvancedAtmCapable()
 		{
 			return NativeData.GetInt( "OptiScheme", "AdvancedAtm" );
 		}
 
-		internal static int apt()
+		internal static int OptiSchemeExp_IsAdvancedAtmCapable()
 		{
 			return NativeData.GetInt( "OptiScheme", "AdvancedAtm" );
 		}

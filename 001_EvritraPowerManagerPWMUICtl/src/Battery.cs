@@ -21,7 +21,7 @@ namespace Evritra.PowerManager.PWMUICtl
 		private unsafe CPwrMgrBatteryScale*	batteryScale;
 		private unsafe _SMART_BATTERY_STATUS *sbs;
 
-		private string invalidStirng;
+		private string invalidString;
 
 		private string titleMessage;
 		private string invitation1Message;
@@ -66,7 +66,7 @@ namespace Evritra.PowerManager.PWMUICtl
 			myBattery = Module1.thePwrMgrBattery( (int)batteryNo );
 			sbs = Module1.New<_SMART_BATTERY_STATUS>();
 
-			invalidStirng = res.LoadStringW( 616 );
+			invalidString = res.LoadStringW( 616 );
 			titleMessage = ( batteryNo == BatteryNo.total ) ? "" : res.Format( 615, (uint)batteryNo );
 			invitation3Message = res.LoadStringW( 706 );
 
@@ -99,7 +99,7 @@ namespace Evritra.PowerManager.PWMUICtl
 			// 0.1 K to whole degrees Celsius.
 			temperature = GetSmartBatteryString( 610, (uint)Math.Max( 0.0, Math.Round( ( sbs->ulTemperature - 2731.5 ) / 10 ) ) );
 			designVoltage = GetSmartBatteryString( 609, sbs->ulDesignVoltage );
-			cycleCount = ( sbs->bValid != 0 ) ? sbs->ulCycleCount.ToString() : invalidStirng;
+			cycleCount = ( sbs->bValid != 0 ) ? sbs->ulCycleCount.ToString() : invalidString;
 			manufactureName = GetSmartBatteryString( sbs->szManufactureName );
 			deviceName = GetSmartBatteryString( sbs->szDeviceName );
 			serialNumber = GetSmartBatteryString( sbs->szSerialNumber );
@@ -114,17 +114,17 @@ namespace Evritra.PowerManager.PWMUICtl
 
 		private string GetTimeString( int minutes )
 		{
-			return ( minutes < 0 ) ? invalidStirng : res.Format( 611, (uint)minutes / 60, (uint)minutes % 60 );
+			return ( minutes < 0 ) ? invalidString : res.Format( 611, (uint)minutes / 60, (uint)minutes % 60 );
 		}
 
 		private unsafe string GetSmartBatteryString( uint uID, uint value )
 		{
-			return ( sbs->bValid != 0 ) ? res.Format( uID, value ) : invalidStirng;
+			return ( sbs->bValid != 0 ) ? res.Format( uID, value ) : invalidString;
 		}
 
 		private unsafe string GetSmartBatteryString( char* text )
 		{
-			return ( sbs->bValid != 0 && text[0] != '\0' ) ? new string( text ) : invalidStirng;
+			return ( sbs->bValid != 0 && text[0] != '\0' ) ? new string( text ) : invalidString;
 		}
 
 		/// <summary>
@@ -134,7 +134,7 @@ namespace Evritra.PowerManager.PWMUICtl
 		{
 			if( sbs->bValid == 0 || date == 0 )
 			{
-				return invalidStirng;
+				return invalidString;
 			}
 			return new DateTime( (int)( date >> 9 ) + 1980, (int)( ( date >> 5 ) & 15 ), (int)( date & 31 ) ).ToShortDateString();
 		}
@@ -142,7 +142,7 @@ namespace Evritra.PowerManager.PWMUICtl
 		/// <summary>
 		/// Resources of Dispose
 		/// </summary>
-		private unsafe void ReleseResources()
+		private unsafe void ReleaseResources()
 		{
 			// The pointer is copied to a local and checked, so nothing is released when no scale
 			// object was created.
@@ -178,7 +178,7 @@ namespace Evritra.PowerManager.PWMUICtl
 		{
 			// Stays the invalid-value string unless the flag at offset 120 of the status block is
 			// non-zero.
-			deviceChemistry = invalidStirng;
+			deviceChemistry = invalidString;
 			
 			if( *(int*)( (byte*)sbs + 120 ) != 0 )
 			{
@@ -640,7 +640,7 @@ namespace Evritra.PowerManager.PWMUICtl
 		{
 			if( p )
 			{
-				ReleseResources();
+				ReleaseResources();
 			}
 			else
 			{

@@ -28,7 +28,7 @@ namespace Evritra.PowerManager.PWMUICtl
 
 			if( _splashDlg!=null )
 			{
-				res.DestorySplashWindow( _splashDlg );
+				res.DestroySplashWindow( _splashDlg );
 				splashDlg = null;
 			}
 		}
@@ -44,7 +44,7 @@ namespace Evritra.PowerManager.PWMUICtl
 
 				if( _splashDlg!=null )
 				{
-					res.DestorySplashWindow( _splashDlg );
+					res.DestroySplashWindow( _splashDlg );
 					splashDlg = null;
 				}
 			}
@@ -125,7 +125,7 @@ namespace Evritra.PowerManager.PWMUICtl
 
 			if( _splashDlg!=null )
 			{
-				res.DestorySplashWindow( _splashDlg );
+				res.DestroySplashWindow( _splashDlg );
 				splashDlg = null;
 			}
 
@@ -141,7 +141,7 @@ namespace Evritra.PowerManager.PWMUICtl
 
 			if( _splashDlg!=null )
 			{
-				res.DestorySplashWindow( _splashDlg );
+				res.DestroySplashWindow( _splashDlg );
 				splashDlg = null;
 			}
 		}

@@ -61,7 +61,7 @@ namespace Evritra.PowerManager.PWMUICtl
 			return Module1.AboutDlg_Create( LoadStringW( IDS_CAPTION ) );
 		}
 
-		internal unsafe void DestorySplashWindow( CAboutDlg2* dlg )
+		internal unsafe void DestroySplashWindow( CAboutDlg2* dlg )
 		{
 			Module1.AboutDlg_Destroy( dlg );
 		}

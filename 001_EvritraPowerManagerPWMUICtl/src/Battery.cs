@@ -144,14 +144,11 @@ namespace Evritra.PowerManager.PWMUICtl
 		/// </summary>
 		private unsafe void ReleaseResources()
 		{
-			// The pointer is copied to a local and checked, so nothing is released when no scale
-			// object was created.
-			CPwrMgrBatteryScale	*_batteryScale = batteryScale;
-
-			if( _batteryScale!=null )
+			// Nothing is released when no scale object was created.
+			if( batteryScale!=null )
 			{
-				Module1.PwrMgrBatteryScale_Destruct( _batteryScale );
-				Module1.delete( _batteryScale );
+				Module1.PwrMgrBatteryScale_Destruct( batteryScale );
+				Module1.delete( batteryScale );
 			}
 			Module1.delete( sbs );
 		}
@@ -161,12 +158,10 @@ namespace Evritra.PowerManager.PWMUICtl
 		/// </summary>
 		private unsafe void FinalizeResources()
 		{
-			CPwrMgrBatteryScale	*_batteryScale = batteryScale;
-
-			if( _batteryScale!=null )
+			if( batteryScale!=null )
 			{
-				Module1.PwrMgrBatteryScale_Destruct( _batteryScale );
-				Module1.delete( _batteryScale );
+				Module1.PwrMgrBatteryScale_Destruct( batteryScale );
+				Module1.delete( batteryScale );
 			}
 			Module1.delete( sbs );
 		}
@@ -276,15 +271,13 @@ namespace Evritra.PowerManager.PWMUICtl
 
 		internal unsafe string GetPermanentErrorMessage()
 		{
-			CPwrMgrBattery*	battery = myBattery;
-
-			if( *(int*)( (byte*)battery + 420 ) == 0 )
+			if( *(int*)( (byte*)myBattery + 420 ) == 0 )
 			{
 				return "";
 			}
 			uint	uID = 705;
 			// A non-zero result swaps in string 719 for the default 705.
-			if( Module1.PwrMgrBattery_IsBuiltIn( battery ) != 0 )
+			if( Module1.PwrMgrBattery_IsBuiltIn( myBattery ) != 0 )
 			{
 				uID = 719;
 			}
@@ -294,20 +287,18 @@ namespace Evritra.PowerManager.PWMUICtl
 
 		internal unsafe string GetNonThinkPadErrorMessage()
 		{
-			CPwrMgrBattery*	battery = myBattery;
-
-			if( *(int*)( (byte*)battery + 424 ) == 0 )
+			if( *(int*)( (byte*)myBattery + 424 ) == 0 )
 			{
 				return "";
 			}
-			int	flags = *(int*)( (byte*)battery + 532 );
+			int	flags = *(int*)( (byte*)myBattery + 532 );
 			// All three tests must pass: bit 1 set, at least one of bits 2 or 4 set, and bit 16
 			// set; otherwise no message.
 			if( ( flags & 1 ) == 0 || ( flags & 6 ) == 0 || ( flags & 16 ) == 0 )
 			{
 				return "";
 			}
-			if( Module1.PwrMgrBattery_IsNonGenuineNoticeOff( battery ) != 0 )
+			if( Module1.PwrMgrBattery_IsNonGenuineNoticeOff( myBattery ) != 0 )
 			{
 				return "";
 			}

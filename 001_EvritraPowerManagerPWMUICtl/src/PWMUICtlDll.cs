@@ -24,11 +24,9 @@ namespace Evritra.PowerManager.PWMUICtl
 		/// </summary>
 		private unsafe void ReleaseResources()
 		{
-			CAboutDlg2	*_splashDlg = splashDlg;
-
-			if( _splashDlg!=null )
+			if( splashDlg!=null )
 			{
-				res.DestroySplashWindow( _splashDlg );
+				res.DestroySplashWindow( splashDlg );
 				splashDlg = null;
 			}
 		}
@@ -40,11 +38,9 @@ namespace Evritra.PowerManager.PWMUICtl
 		{
 			if( p )
 			{
-				CAboutDlg2	*_splashDlg = splashDlg;
-
-				if( _splashDlg!=null )
+				if( splashDlg!=null )
 				{
-					res.DestroySplashWindow( _splashDlg );
+					res.DestroySplashWindow( splashDlg );
 					splashDlg = null;
 				}
 			}
@@ -121,11 +117,9 @@ namespace Evritra.PowerManager.PWMUICtl
 		/// </summary>
 		public unsafe void StartSplashWindow()
 		{
-			CAboutDlg2	*_splashDlg = splashDlg;
-
-			if( _splashDlg!=null )
+			if( splashDlg!=null )
 			{
-				res.DestroySplashWindow( _splashDlg );
+				res.DestroySplashWindow( splashDlg );
 				splashDlg = null;
 			}
 
@@ -137,11 +131,9 @@ namespace Evritra.PowerManager.PWMUICtl
 		/// </summary>
 		public unsafe void EndSplashWindow()
 		{
-			CAboutDlg2	*_splashDlg = splashDlg;
-
-			if( _splashDlg!=null )
+			if( splashDlg!=null )
 			{
-				res.DestroySplashWindow( _splashDlg );
+				res.DestroySplashWindow( splashDlg );
 				splashDlg = null;
 			}
 		}

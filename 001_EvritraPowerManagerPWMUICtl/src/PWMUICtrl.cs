@@ -31,8 +31,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result = isChecked;
-				return result;
+				return isChecked;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
@@ -44,8 +43,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool IsCapable()
 		{
-			bool result = isCapable;
-			return result;
+			return isCapable;
 		}
 
 		/// <summary>
@@ -54,8 +52,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool CanAccess()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		/// <summary>
@@ -118,8 +115,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result = isChecked;
-				return result;
+				return isChecked;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
@@ -132,8 +128,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 		{
 			get
 			{
-				Action result = myAction;
-				return result;
+				return myAction;
 			}
 			set
 			{
@@ -144,15 +139,13 @@ namespace Evritra.PowerManager.PWMUICtl {
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool IsCapable()
 		{
-			bool result = isCapable;
-			return result;
+			return isCapable;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool CanAccess()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -196,8 +189,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result = isChecked;
-				return result;
+				return isChecked;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
@@ -209,15 +201,13 @@ namespace Evritra.PowerManager.PWMUICtl {
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool IsCapable()
 		{
-			bool result = isCapable;
-			return result;
+			return isCapable;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool CanAccess()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -263,8 +253,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result = isChecked;
-				return result;
+				return isChecked;
 			}
 			// isChanged is raised only on a real change. Assigning the current value again leaves
 			// it as it was, and nothing in this class lowers it.
@@ -282,15 +271,13 @@ namespace Evritra.PowerManager.PWMUICtl {
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool IsCapable()
 		{
-			bool result = isCapable;
-			return result;
+			return isCapable;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool CanAccess()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -342,8 +329,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result = isChecked;
-				return result;
+				return isChecked;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
@@ -355,15 +341,13 @@ namespace Evritra.PowerManager.PWMUICtl {
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool IsCapable()
 		{
-			bool result = isCapable;
-			return result;
+			return isCapable;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool CanAccess()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -422,8 +406,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result = isEnabledForS45;
-				return result;
+				return isEnabledForS45;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
@@ -437,8 +420,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result = isDCPSupported;
-				return result;
+				return isDCPSupported;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
@@ -451,8 +433,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 		{
 			get
 			{
-				short result = mode;
-				return result;
+				return mode;
 			}
 			set
 			{
@@ -465,8 +446,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result = isRapidChargeTillNextBoot;
-				return result;
+				return isRapidChargeTillNextBoot;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
@@ -478,15 +458,13 @@ namespace Evritra.PowerManager.PWMUICtl {
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool IsCapable()
 		{
-			bool result = isCapable;
-			return result;
+			return isCapable;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool CanAccess()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -537,39 +515,12 @@ namespace Evritra.PowerManager.PWMUICtl {
 		internal unsafe void Refresh()
 		{
 			Module1.PPMapi_pickupDPMPSSetting(Module1.theDynamicPowerManagementControl());
-			int num;
 			// Only an exact 1 counts as valid. Any other value, including other nonzero codes,
 			// leaves the item not capable.
-			if (Module1.PPMapi_getDPMPSSettingIsValid(Module1.theDynamicPowerManagementControl()) == 1)
-			{
-				num = 1;
-			}
-			else
-			{
-				num = 0;
-			}
-			isCapable = num != 0;
-			int num2;
+			isCapable = Module1.PPMapi_getDPMPSSettingIsValid(Module1.theDynamicPowerManagementControl()) == 1;
 			// Any nonzero value counts as enabled, unlike the validity check above.
-			if (Module1.PPMapi_getDPMPSSettingForSystemLock(Module1.theDynamicPowerManagementControl()) != 0u)
-			{
-				num2 = 1;
-			}
-			else
-			{
-				num2 = 0;
-			}
-			systemLockIsChecked = num2 != 0;
-			int num3;
-			if (Module1.PPMapi_getDPMPSSettingForScreenSaver(Module1.theDynamicPowerManagementControl()) != 0u)
-			{
-				num3 = 1;
-			}
-			else
-			{
-				num3 = 0;
-			}
-			screenSaverIsChecked = num3 != 0;
+			systemLockIsChecked = Module1.PPMapi_getDPMPSSettingForSystemLock(Module1.theDynamicPowerManagementControl()) != 0u;
+			screenSaverIsChecked = Module1.PPMapi_getDPMPSSettingForScreenSaver(Module1.theDynamicPowerManagementControl()) != 0u;
 			// The master check reflects whether either option is on. Lock off with screensaver on
 			// still gives true.
 			isChecked = systemLockIsChecked || screenSaverIsChecked;
@@ -596,8 +547,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result = isChecked;
-				return result;
+				return isChecked;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
@@ -611,8 +561,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result = systemLockIsChecked;
-				return result;
+				return systemLockIsChecked;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
@@ -626,8 +575,7 @@ namespace Evritra.PowerManager.PWMUICtl {
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result = screenSaverIsChecked;
-				return result;
+				return screenSaverIsChecked;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
@@ -639,15 +587,13 @@ namespace Evritra.PowerManager.PWMUICtl {
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool IsCapable()
 		{
-			bool result = isCapable;
-			return result;
+			return isCapable;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool CanAccess()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -177,7 +177,7 @@ namespace Evritra.PowerManager.PWMUICtl
 			
 			if( *(int*)( (byte*)sbs + 120 ) != 0 )
 			{
-				switch( (uint)sbs[0].ulSBSDeviceChemistry )
+				switch( sbs->ulSBSDeviceChemistry )
 				{
 				case 0x0001:
 					deviceChemistry = res.LoadStringW( 618 );

@@ -18,10 +18,8 @@ namespace Evritra.PowerManager.PWMUICtl
 		{
 			res = new Resource();
 
-			string	empty = "";
-
-			estimateTime = empty;
-			estimateTimeUnit = empty;
+			estimateTime = "";
+			estimateTimeUnit = "";
 		}
 
 		/// <summary>
@@ -66,9 +64,9 @@ namespace Evritra.PowerManager.PWMUICtl
 		public unsafe string GetStatus()
 		{
 			// Status 0 selects string 713; any non-zero value selects 712.
-			int	uID = ( Module1.ExtremeBatteryLife_IsEnabled( Module1.theExtremeBatteryLife() ) == 0 ) ? 713 : 712;
+			uint	uID = ( Module1.ExtremeBatteryLife_IsEnabled( Module1.theExtremeBatteryLife() ) == 0 ) ? 713U : 712U;
 			
-			return res.LoadStringW((uint)uID );
+			return res.LoadStringW( uID );
 		}
 
 		/// <summary>

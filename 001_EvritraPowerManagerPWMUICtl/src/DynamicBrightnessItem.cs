@@ -24,11 +24,10 @@ namespace Evritra.PowerManager.PWMUICtl
 			this.shutDownIsChecked = (NativeMethods.DBIsShutDownMode(NativeMethods.theDynamicBrightnessControl()) != 0) ? true : false;
 			this.logOffIsChecked = (NativeMethods.DBIsLogOffMode(NativeMethods.theDynamicBrightnessControl()) != 0) ? true : false;
 			this.screenLockIsChecked = (NativeMethods.DBIsScreenLockMode(NativeMethods.theDynamicBrightnessControl()) != 0) ? true : false;
-			bool bssflag = (NativeMethods.DBIsScreenSaverMode(NativeMethods.theDynamicBrightnessControl()) != 0);
-			this.screenSaverIsChecked = bssflag;
+			this.screenSaverIsChecked = (NativeMethods.DBIsScreenSaverMode(NativeMethods.theDynamicBrightnessControl()) != 0);
 			// The master checkbox is derived: it is on when at least one of the four modes is on.
 			// Example: only screen saver on gives true.
-			if (this.shutDownIsChecked == false && this.logOffIsChecked == false && this.screenLockIsChecked == false && bssflag == false)
+			if (this.shutDownIsChecked == false && this.logOffIsChecked == false && this.screenLockIsChecked == false && this.screenSaverIsChecked == false)
 			{
 				this.isChecked = false;
 			}

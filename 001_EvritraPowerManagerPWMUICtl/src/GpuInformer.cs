@@ -28,11 +28,11 @@ namespace Evritra.PowerManager.PWMUICtl
         {
             if (!disposing)
             {
-                NativeMethods.delete((void*)m_pTurboBoost);
+                NativeMethods.delete(m_pTurboBoost);
             }
             else
             {
-                NativeMethods.delete((void*)m_pTurboBoost);
+                NativeMethods.delete(m_pTurboBoost);
             }
         }
 

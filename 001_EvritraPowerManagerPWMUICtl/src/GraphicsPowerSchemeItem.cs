@@ -44,7 +44,7 @@ namespace Evritra.PowerManager.PWMUICtl
 			for (; i < 3; )
 			{
 				string strText = res.LoadStringW((i + 375));
-				valueGfxPlan.Add( (uint)i, strText );
+				valueGfxPlan.Add( i, strText );
 				++i;
 			}
 		}

@@ -69,18 +69,7 @@ namespace Evritra.PowerManager.PWMUICtl
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool AdvancedATMIsCapable()
 		{
-			bool result;
-
-			if (Module1.OptiScheme_IsAdvancedAtmCapable() != 0)
-			{
-				result = true;
-			}
-			else
-			{
-				result = false;
-			}
-
-			return result;
+			return Module1.OptiScheme_IsAdvancedAtmCapable() != 0;
 		}
 
 		/// <summary>

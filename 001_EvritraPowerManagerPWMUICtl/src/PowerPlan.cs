@@ -108,18 +108,15 @@ namespace Evritra.PowerManager.PWMUICtl
         internal unsafe void UpdateInternalData()
         {
             isValid = true;
-            _POWERSCHEME_ITEM_IBM* ptr = item;
-            schemeId = (uint)*(int*)ptr;
-            string text = new string((char*)((byte*)ptr + 4));
-            name = text;
+            schemeId = (uint)*(int*)item;
+            name = new string((char*)((byte*)item + 4));
             // The preset check is based only on the name, so a renamed preset is no longer
             // matched.
-            sectionNumberOfPredefined = GetScetionNoOfPredefinedScheme(text);
+            sectionNumberOfPredefined = GetScetionNoOfPredefinedScheme(name);
             description = new string((char*)((byte*)item + 132));
-            _POWERSCHEME_ITEM_IBM* ptr2 = item;
-            prohibit = (uint)*(int*)((byte*)ptr2 + 656);
+            prohibit = (uint)*(int*)((byte*)item + 656);
             // The sub-objects read their own offsets from the same item after the header fields.
-            myEffectSettings.Refresh(ptr2);
+            myEffectSettings.Refresh(item);
             mySystemSettings.Refresh(item);
             myIdleTimers.Refresh(item);
         }
@@ -132,11 +129,11 @@ namespace Evritra.PowerManager.PWMUICtl
         {
             if (p)
             {
-                NativeMethods.delete((void*)item);
+                NativeMethods.delete(item);
                 return;
             }
 
-            NativeMethods.delete((void*)item);
+            NativeMethods.delete(item);
         }
 
         #endregion

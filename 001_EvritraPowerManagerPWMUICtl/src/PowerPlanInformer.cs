@@ -13,8 +13,7 @@ namespace Evritra.PowerManager.PWMUICtl
         /// </summary>
         private PowerPlan CreateInvalidPlan()
         {
-            PowerPlan tempSchemeItem = new PowerPlan();
-            return tempSchemeItem;
+            return new PowerPlan();
         }
 
         /// <summary>
@@ -22,8 +21,7 @@ namespace Evritra.PowerManager.PWMUICtl
         /// </summary>
         public uint ShowNewPowerPlanWizard()
         {
-            uint result = res.ShowNewPowerPlanWizard();
-            return result;
+            return res.ShowNewPowerPlanWizard();
         }
 
         #region IDisposable 成员

@@ -58,7 +58,7 @@ namespace Evritra.PowerManager.PWMUICtl
 			string advancedText = res.LoadStringW(350u);
 			// AdvancedAtm uses value 100, not 5, so it is stored with its own index rather than by
 			// position.
-			valueOptiSchemeAC.Add(100u, advancedText);
+			valueOptiSchemeAC.Add((uint)SettableValue.AdvancedAtm, advancedText);
 		}
 
 		/// <summary>
@@ -77,7 +77,7 @@ namespace Evritra.PowerManager.PWMUICtl
 			}
 			while (remaining > 0);
 			string advancedText = res.LoadStringW(350u);
-			valueOptiSchemeDC.Add(100u, advancedText);
+			valueOptiSchemeDC.Add((uint)SettableValue.AdvancedAtm, advancedText);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]

@@ -198,9 +198,8 @@ namespace BTWLyncIntf
 
         private static String GetStateString(ClientState state)
         {
-            ClientState key = state;
             String sState="Unknown";
-            switch (key)
+            switch (state)
             {
                 case ClientState.Invalid:
                     sState = "Invalid";
@@ -887,8 +886,6 @@ namespace BTWLyncIntf
                 if (ar.IsCompleted == true)
                 {
                     string searchResults = null;
-                    ContactManager CM = (ContactManager)ar.AsyncState;
-
                     object foundObj;
                     foundObj = g_LC.ContactManager.EndLookup(ar);
 
@@ -1858,7 +1855,6 @@ namespace BTWLyncIntf
                         // userName stay null.
                         if (bIncoming == false)
                         {
-                            EmailAddressCollection emails = email.ToRecipients;
                             // The search matches ItemClass by substring, so any item class
                             // containing the voice marker text is counted, not only exact matches.
                             foreach (EmailAddress emailInfo in email.ToRecipients)
@@ -1941,7 +1937,6 @@ namespace BTWLyncIntf
                     if (IsInComing(itemFound) == false)
                     {
                         EmailMessage email = itemFound as EmailMessage;
-                        EmailAddressCollection emails = email.ToRecipients;
                         foreach (EmailAddress emailInfo in email.ToRecipients)
                         {
                             if (emailInfo.Address != email.From.Address)

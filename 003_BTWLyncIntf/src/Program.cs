@@ -608,17 +608,17 @@ namespace BTWLyncIntf
             {
                 if (cbBack[1].ToString().ToUpper() == "CONVERSATIONS MERGED")
                 {
-                    ((Conversation)cbBack[0]).EndMerge(ar);
+                    currentConv.EndMerge(ar);
                     return;
                 }
                 if (cbBack[1].ToString().ToUpper() == "TRANSFER AND DROP")
                 {
-                    ((Conversation)cbBack[0]).EndMerge(ar);
+                    currentConv.EndMerge(ar);
                     currentConv.End();
                     return;
                 }
              }
-            ((Conversation)cbBack[0]).EndMerge(ar);
+            currentConv.EndMerge(ar);
         }
 
         /// <summary>

@@ -440,23 +440,23 @@ namespace BTWLyncIntf
                             }
                         }
                         String voipName = contact.Uri;
-                        String name = "";
+                        String number = "";
                         // The displayed number prefers home, then mobile, then work, and falls
                         // back to the SIP URI when the contact has no phone numbers.
                         if (homePhoneNo.Length > 0)
-                            name = homePhoneNo;
+                            number = homePhoneNo;
                         else if (mobilePhoneNo.Length > 0)
-                            name = mobilePhoneNo;
+                            number = mobilePhoneNo;
                         else if(workPhoneNo.Length >0)
-                            name = workPhoneNo;
+                            number = workPhoneNo;
                         else
-                            name = voipName;
+                            number = voipName;
                         String imagePath = "";
 
                         String firstName = "";
                         String userName = "";
                         userName = contact.GetContactInformation(ContactInformationType.DisplayName).ToString();
-                        btw.ContactInfo(voipName, userName, name, firstName, userName, workPhoneNo, homePhoneNo, mobilePhoneNo, imagePath);
+                        btw.ContactInfo(voipName, userName, number, firstName, userName, workPhoneNo, homePhoneNo, mobilePhoneNo, imagePath);
                         ODS("ContactInfo voipName = " + voipName + " username: " + userName);
                         ODS("ContactInfo workPhone = " + workPhoneNo + " homePhone: " + homePhoneNo + " mobilePhone: " + mobilePhoneNo);
                      }

@@ -791,7 +791,7 @@ namespace BTWLyncIntf
         static void SendCurrentCallInfo(int count,Conversation conv)
         {
             int call_id = count;
-            int iState, iDirection, iConf, iBatt;
+            int iState, iDirection, iConf, iMode;
             string sNum = "";
 
             iState = ConversationState2BTWState(conv);
@@ -801,7 +801,7 @@ namespace BTWLyncIntf
             iConf = 0;
             if (conv.Participants.Count > 1)
                 iConf = 1;
-            iBatt = 0;
+            iMode = 0;
 
             foreach (Participant participant in conv.Participants)
             {
@@ -811,7 +811,7 @@ namespace BTWLyncIntf
                     break;
                 }
             }
-            btw.CurrentCallsInfo(call_id, iState, iDirection, iConf, iBatt, sNum);
+            btw.CurrentCallsInfo(call_id, iState, iDirection, iConf, iMode, sNum);
         }
         /// <summary>
         /// Counts only connected and held calls, then sends their details on a pool thread.

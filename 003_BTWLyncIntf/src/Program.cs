@@ -1390,7 +1390,7 @@ namespace BTWLyncIntf
         {
             
             ConversationManager convManager = g_LC.ConversationManager;
-            Conversation CallFoundOnHold = null;
+            Conversation CallFoundRinging = null;
             Conversation CallFoundActive = null;
             if (convManager.Conversations != null)
             {
@@ -1404,7 +1404,7 @@ namespace BTWLyncIntf
                         {
                             if (conv.Modalities[ModalityTypes.AudioVideo].State == ModalityState.Notified)
                             {
-                                CallFoundOnHold = conv;
+                                CallFoundRinging = conv;
 
                             } 
                             else
@@ -1414,10 +1414,10 @@ namespace BTWLyncIntf
                         }
                     }
                 }
-                if (CallFoundOnHold != null)
+                if (CallFoundRinging != null)
                 {
-                    Object[] cbBack = { CallFoundOnHold.Modalities[ModalityTypes.AudioVideo], "CONNECT" };
-                    CallFoundOnHold.Modalities[ModalityTypes.AudioVideo].BeginConnect(new AsyncCallback(ModalityCallback), cbBack);
+                    Object[] cbBack = { CallFoundRinging.Modalities[ModalityTypes.AudioVideo], "CONNECT" };
+                    CallFoundRinging.Modalities[ModalityTypes.AudioVideo].BeginConnect(new AsyncCallback(ModalityCallback), cbBack);
                 }
                 else if (CallFoundActive != null)
                 {

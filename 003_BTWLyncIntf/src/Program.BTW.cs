@@ -32,7 +32,7 @@ namespace BTWLyncIntf
             btw.add_SendDTMF(new BTSTACKSERVERLib._IBtwHeadsetIfEvents_SendDTMFEventHandler(OnSendDTMF));
             btw.add_SetCallHold(new BTSTACKSERVERLib._IBtwHeadsetIfEvents_SetCallHoldEventHandler(OnSetCallHold));
             btw.add_GetSubscriberNumber(new BTSTACKSERVERLib._IBtwHeadsetIfEvents_GetSubscriberNumberEventHandler(OnGetSubscriberNumber));
-            btw.add_GetNetStatus(new BTSTACKSERVERLib._IBtwHeadsetIfEvents_GetNetStatusEventHandler(OnGetNeworkStatus));
+            btw.add_GetNetStatus(new BTSTACKSERVERLib._IBtwHeadsetIfEvents_GetNetStatusEventHandler(OnGetNetworkStatus));
             btw.add_HeadsetConnectionStateChanged(new BTSTACKSERVERLib._IBtwHeadsetIfEvents_HeadsetConnectionStateChangedEventHandler(OnHSConnChanged));
             btw.add_GetCurrentCalls(new BTSTACKSERVERLib._IBtwHeadsetIfEvents_GetCurrentCallsEventHandler(OnGetCurrentCalls));
             btw.add_GetNetworkOperator(new BTSTACKSERVERLib._IBtwHeadsetIfEvents_GetNetworkOperatorEventHandler(OnGetNetworkOperator));

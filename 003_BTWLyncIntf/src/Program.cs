@@ -730,7 +730,7 @@ namespace BTWLyncIntf
         /// <summary>
         /// The network counts as available only while signed in.
         /// </summary>
-        public static void OnGetNeworkStatus(out int status)
+        public static void OnGetNetworkStatus(out int status)
         {
             // not connected if the client is not signed in
             if (g_LC.State == ClientState.SignedIn)

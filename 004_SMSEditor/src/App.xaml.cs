@@ -431,9 +431,8 @@ namespace SMSEditor
                     LogTrace(false, "Before SMSCallbackMsgEvent", false);
                     SMSCallbackMsgEvent(lIndex, lpSender, lpMsg, TimeStamp, name, iStatus, userData);
                     LogTrace(false, "After SMSCallbackMsgEvent", false);
-                    // The constant is used only as a number here: a 10 ms pause after each
-                    // forwarded message.
-                    Thread.Sleep(SW_SHOWDEFAULT);
+                    // A 10 ms pause after each forwarded message.
+                    Thread.Sleep(10);
                 }
                 else
                 {

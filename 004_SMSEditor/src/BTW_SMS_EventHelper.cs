@@ -420,15 +420,15 @@ namespace SMSEditor
                 PhoneNumber = matchedPhoneNumber;
             
             string canonicalPhoneNumber = string.Empty;
-            string lastFourNumers, firstThreeNumbers, lastThreeNumbers, internationalNumbers;
+            string lastFourNumers, prefixNumbers, areaCodeNumbers, internationalNumbers;
             try
             {
                 lastFourNumers = PhoneNumber.Substring(PhoneNumber.Trim().Length - 4, 4);
-                firstThreeNumbers = PhoneNumber.Substring(PhoneNumber.Trim().Length - 7, 3);
-                lastThreeNumbers = PhoneNumber.Substring(PhoneNumber.Trim().Length - 10, 3);
+                prefixNumbers = PhoneNumber.Substring(PhoneNumber.Trim().Length - 7, 3);
+                areaCodeNumbers = PhoneNumber.Substring(PhoneNumber.Trim().Length - 10, 3);
                 internationalNumbers = PhoneNumber.Substring(0, PhoneNumber.Trim().Length - 10);
 
-                canonicalPhoneNumber = string.Format("{0}({1}) {2} {3}", internationalNumbers, lastThreeNumbers, firstThreeNumbers, lastFourNumers);
+                canonicalPhoneNumber = string.Format("{0}({1}) {2} {3}", internationalNumbers, areaCodeNumbers, prefixNumbers, lastFourNumers);
             }
             catch (Exception ex)
             {

@@ -330,11 +330,11 @@ namespace SMSEditor
             try
             {
                 String sTimeForParsing = string.Empty;
-                Int32 iIndexCheckPlusUTClexing = -1;
-                iIndexCheckPlusUTClexing = timeStamp.IndexOf("+");
-                if (iIndexCheckPlusUTClexing > 0)
+                Int32 iPlusIndex = -1;
+                iPlusIndex = timeStamp.IndexOf("+");
+                if (iPlusIndex > 0)
                 {
-                    sTimeForParsing = timeStamp.Remove(iIndexCheckPlusUTClexing);
+                    sTimeForParsing = timeStamp.Remove(iPlusIndex);
                 }
                 else
                 {

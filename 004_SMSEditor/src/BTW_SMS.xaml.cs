@@ -61,10 +61,10 @@ namespace SMSEditor
 
         void BTW_SMS_EventHelper_SMSUnReadMessageCountEvent(int count)
         {
-            invokeAndDoAnything(count);
+            InvokeChangeUnReadMessageCountLabel(count);
         }
 
-        private void invokeAndDoAnything(int count)
+        private void InvokeChangeUnReadMessageCountLabel(int count)
         {
             // The count can be raised off the UI thread, so the label update is marshalled through
             // the Dispatcher.

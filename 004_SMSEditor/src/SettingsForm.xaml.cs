@@ -45,8 +45,8 @@ namespace SMSEditor
                 // The finally block resets the cursor even when the setup throws.
                 this.Cursor = Cursors.Wait;
 
-                this.Unloaded += new RoutedEventHandler(ContactListForm_Unloaded);
-                this.Loaded += new RoutedEventHandler(ContactListForm_Loaded);
+                this.Unloaded += new RoutedEventHandler(SettingsForm_Unloaded);
+                this.Loaded += new RoutedEventHandler(SettingsForm_Loaded);
 
                 if (this.Owner != null)
                 {
@@ -170,12 +170,12 @@ namespace SMSEditor
             Settings_UsrCtrl_Inside.Width = gridWidth - 18;
         }
 
-        private void ContactListForm_Loaded(object sender, RoutedEventArgs e)
+        private void SettingsForm_Loaded(object sender, RoutedEventArgs e)
         {
 
         }
 
-        private void ContactListForm_Unloaded(object sender, RoutedEventArgs e)
+        private void SettingsForm_Unloaded(object sender, RoutedEventArgs e)
         {
 
         }

@@ -144,7 +144,7 @@ namespace SMSEditor
         /// Runs the chosen command; CommandMethodType.None does nothing and the window then simply
         /// waits for the stop time.
         /// </summary>
-        private void InitNotificationWindow()
+        private void CallCommandMethod()
         {
             if (this.commandMethodType == CommandMethodType.Send)
             {
@@ -276,7 +276,7 @@ namespace SMSEditor
                 if ((this.iRecentTime >= this.iMethodCallingTime) && this.IsMethodNeedToCall)
                 {
                     this.IsMethodNeedToCall = false;
-                    this.InitNotificationWindow();
+                    this.CallCommandMethod();
                 }
                 if (this.iRecentTime >= this.iStopTime)
                 {

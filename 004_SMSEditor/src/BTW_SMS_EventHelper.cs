@@ -47,7 +47,7 @@ namespace SMSEditor
        
         public static event SMSBatteryHandler SMSBatteryEvent;
 
-        public static event SMSPhoneSignalStrengthHandler SMShoneSignalStrengthEvent;
+        public static event SMSPhoneSignalStrengthHandler SMSPhoneSignalStrengthEvent;
 
         public static event SMSMessageStatusHandler SMSMessageStatusEvent; 
 
@@ -310,8 +310,8 @@ namespace SMSEditor
                         break;
                     case (int)SMSNotificationStatus.MSG_STATUS_UPDATE_PHONE_SIGNAL:
                         AppSettings.PhoneSignalStrength = lValue1;
-                        if (SMShoneSignalStrengthEvent != null)
-                            SMShoneSignalStrengthEvent(AppSettings.PhoneSignalStrength);
+                        if (SMSPhoneSignalStrengthEvent != null)
+                            SMSPhoneSignalStrengthEvent(AppSettings.PhoneSignalStrength);
                         break;
                     default:
                         break;

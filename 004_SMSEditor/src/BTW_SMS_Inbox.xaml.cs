@@ -63,7 +63,7 @@ namespace SMSEditor
             BTW_SMS_EventHelper.SMSProgressBarEvent += BTW_SMS_EventHelper_SMSProgressBarEvent;
             BTW_SMS_EventHelper.SMSUpdatedMessageListEvent += BTW_SMS_EventHelper_SMSUpdatedMessageListEvent;
             BTW_SMS_EventHelper.SMSCarrierNameEvent += BTW_SMS_EventHelper_SMSCarrierNameEvent;
-            BTW_SMS_EventHelper.SMShoneSignalStrengthEvent += BTW_SMS_EventHelper_SMShoneSignalStrengthEvent;
+            BTW_SMS_EventHelper.SMSPhoneSignalStrengthEvent += BTW_SMS_EventHelper_SMSPhoneSignalStrengthEvent;
             BTW_SMS_EventHelper.SMSBatteryEvent += BTW_SMS_EventHelper_SMSBatteryEvent;
 
             // There is no device for the "FFFFFF" address, nor after a failed start.
@@ -401,7 +401,7 @@ namespace SMSEditor
             }));
         }
 
-        void BTW_SMS_EventHelper_SMShoneSignalStrengthEvent(int value)
+        void BTW_SMS_EventHelper_SMSPhoneSignalStrengthEvent(int value)
         {
             this.Dispatcher.Invoke(DispatcherPriority.Normal, new EmptyDelegate(delegate
             {

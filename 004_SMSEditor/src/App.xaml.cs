@@ -160,7 +160,7 @@ namespace SMSEditor
                             break;
 
                         case "/test":
-                            switch (match.Groups["argvalue"].Value.ToString())
+                            switch (match.Groups["argvalue"].Value)
                             {
                                 case "BrowseFiles":
                                     m_testBrowseFiles = true;

@@ -31,7 +31,7 @@ namespace SMSEditor
         /// DeleteSMSMessage and ReadSMSMessage set it, and the instance callback that reports
         /// completion reads it.
         /// </summary>
-        private static int iIndex = (int)-1;
+        private static int iIndex = -1;
         #endregion
 
         #endregion
@@ -476,7 +476,7 @@ namespace SMSEditor
                         if (DateTime.TryParseExact(CheckUTCOffset(TimeStamp), DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out UTCTimeStamp))
                         {
                             TimeStamp = UTCTimeStamp.ToString();
-                            App.LogTrace(false, "TryParseExact TimeStamp" + TimeStamp.ToString(), true);
+                            App.LogTrace(false, "TryParseExact TimeStamp" + TimeStamp, true);
                         }
                         else
                         {
@@ -655,7 +655,7 @@ namespace SMSEditor
         }
         private void ResetIndexAndSMSMessageReadDeleteType()
         {
-            iIndex = (int)-1;
+            iIndex = -1;
             eSMSMessageReadDeleteType = SMSMessageReadDeleteType.None;
         }
         /// <summary>

@@ -68,8 +68,7 @@ namespace SMSEditor
                     ContactListFormBorder.CornerRadius = new CornerRadius(30);
                     // With GridUnitType.Auto the value 20 is ignored, so the top row keeps sizing
                     // to its search bar.
-                    RowDefinition rdFirst = (RowDefinition)ContactListMainGrid.RowDefinitions[0];
-                    rdFirst.Height = new GridLength(20, GridUnitType.Auto);
+                    ContactListMainGrid.RowDefinitions[0].Height = new GridLength(20, GridUnitType.Auto);
                     ContactList_UsrCtrl_InsideBorder.Margin = new Thickness(0, 0, 0, -6);
                 }
                 else

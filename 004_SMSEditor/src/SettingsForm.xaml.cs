@@ -67,8 +67,7 @@ namespace SMSEditor
                     SettingsFormBorder.CornerRadius = new CornerRadius(30);
                     // With GridUnitType.Auto the value 20 is ignored, so the top row sizes to its
                     // content instead of the fixed 20 set in the XAML.
-                    RowDefinition rdFirst = (RowDefinition)SettingsMainGrid.RowDefinitions[0];
-                    rdFirst.Height = new GridLength(20, GridUnitType.Auto);
+                    SettingsMainGrid.RowDefinitions[0].Height = new GridLength(20, GridUnitType.Auto);
                     Settings_UsrCtrl_InsideBorder.Margin = new Thickness(0, 0, 0, -6);
 
                 }

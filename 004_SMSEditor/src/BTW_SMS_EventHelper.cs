@@ -486,14 +486,12 @@ namespace SMSEditor
                     }
                     catch
                     {
-                        DateTime TimeNowStamp = System.DateTime.Now;
-                        TimeStamp = TimeNowStamp.ToString();
+                        TimeStamp = System.DateTime.Now.ToString();
                     }
                 }
                 else
                 {
-                    DateTime TimeNowStamp = System.DateTime.Now;
-                    TimeStamp = TimeNowStamp.ToString();
+                    TimeStamp = System.DateTime.Now.ToString();
                 }
 
                 App.LogTrace(false, "App_SMSCallbackMsgEvent lIndex =  " + lIndex + " lpSender = " + lpSender + " Message = " + lpMsg + " TimeStamp = " + TimeStamp + " name = " + name + " iStatus = " + iStatus, true);

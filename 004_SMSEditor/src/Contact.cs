@@ -273,11 +273,10 @@ namespace SMSEditor
                     foreach (SMSMessage smsmsgs in smsMessageList)
                     {
                         string name = smsmsgs.Name == null ? string.Empty : smsmsgs.Name;
-                        string fullName = name;
                         if (!string.IsNullOrEmpty(smsmsgs.From))
                         {
                             Contact tempContact = new Contact();
-                            tempContact.Name = fullName;
+                            tempContact.Name = name;
                             tempContact.From = smsmsgs.From;
                             tempContact.ContactPhoneType = ContactType.NotDefined;
 

@@ -168,10 +168,9 @@ namespace SMSEditor
             App.LogTrace(false, "+ContactListForm.ContactListDoneButton_Click", false);
             if (ContactList_UsrCtrl_Inside != null)
             {
-                ContactList_UsrCtrl uc = ContactList_UsrCtrl_Inside;
                 // SelectedContacts is stored even when it is empty, so the caller can read it
                 // after a false result. DialogResult is true only for a non-null, non-empty list.
-                SelectedContacts = uc.SelectedContacts;
+                SelectedContacts = ContactList_UsrCtrl_Inside.SelectedContacts;
                 if (SelectedContacts != null)
                 {
                     if (SelectedContacts.Count > 0)

@@ -129,10 +129,9 @@ namespace SMSEditor
             App.LogTrace(false, "+SettingsForm.SettingsApplyButton_Click", false);
             if (Settings_UsrCtrl_Inside != null)
             {
-                Settings_UsrCtrl uc = Settings_UsrCtrl_Inside;
                 // Apply returns true only when SaveSettingsData succeeds. A failed save still
                 // closes the dialog, with false.
-                if (uc.SaveSettingsData())
+                if (Settings_UsrCtrl_Inside.SaveSettingsData())
                 {
                     DialogResult = true;
                 }

@@ -30,11 +30,11 @@ namespace BTSTACKSERVERLib
         /// Runs on whatever thread the server raises the event from. The handler gets the server's
         /// arguments unchanged.
         /// </summary>
-        public void OnResponse(object pPBapClient, int Response) 
+        public void OnResponse(object bda, int response) 
         {
             if ((m_OnResponseDelegate != null))
             {
-                m_OnResponseDelegate(pPBapClient, Response);
+                m_OnResponseDelegate(bda, response);
                 return;
             }
         }
@@ -42,11 +42,11 @@ namespace BTSTACKSERVERLib
         /// <summary>
         /// Does nothing when no sync-state handler is attached to this helper.
         /// </summary>
-        public void OnActiveSyncState(object pHsManager, int state) 
+        public void OnActiveSyncState(object bda, int state) 
         {
             if ((m_OnActiveSyncStateDelegate != null))
             {
-                m_OnActiveSyncStateDelegate(pHsManager, state);
+                m_OnActiveSyncStateDelegate(bda, state);
                 return;
             }
         }

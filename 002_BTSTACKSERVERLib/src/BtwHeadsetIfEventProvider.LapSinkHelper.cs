@@ -80,7 +80,7 @@ namespace BTSTACKSERVERLib
             //Find the connection point
             this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out pCP);
             //Save it to the COM object
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            this.m_ConnectionPoint = pCP;
             // The list is created only after the connection point was found, so a failed lookup
             // leaves no empty list behind.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();

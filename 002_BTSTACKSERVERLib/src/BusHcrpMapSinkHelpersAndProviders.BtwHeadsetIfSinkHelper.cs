@@ -104,7 +104,7 @@ namespace BTSTACKSERVERLib
             // If the server does not expose this source interface, the call fails here and the add
             // that triggered Init throws.
             m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out pCP);
-            m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            m_ConnectionPoint = pCP;
             // A fresh list is created each time Init runs, so helpers from before a full release
             // are never reused.
             m_aEventSinkHelpers = new System.Collections.ArrayList();
@@ -365,7 +365,7 @@ namespace BTSTACKSERVERLib
                         164,
                         160});
             m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out pCP);
-            m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
@@ -564,7 +564,7 @@ namespace BTSTACKSERVERLib
                         22,
                         154});
             m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out pCP);
-            m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 

@@ -10,7 +10,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-000000000001")]
     public interface IBtwHeadsetIf {
         
@@ -69,8 +69,8 @@ namespace BTSTACKSERVERLib {
     /// order of _IBtwHeadsetIfEvents_SinkHelper.
     /// </summary>
     [ComImportAttribute()]
-    [InterfaceTypeAttribute(((short)(2)))]
-    [TypeLibTypeAttribute(((short)(4096)))]
+    [InterfaceTypeAttribute(2)]
+    [TypeLibTypeAttribute(4096)]
     [GuidAttribute("B859B348-5D09-4138-9E0F-EAA14EA9AA3F")]
     public interface _IBtwHeadsetIfEvents {
         
@@ -184,7 +184,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBtwHeadsetIfEvents, wired through _IBtwHeadsetIfEvents_EventProvider.
     /// </summary>
     [ComEventInterfaceAttribute(typeof(_IBtwHeadsetIfEvents), typeof(_IBtwHeadsetIfEvents_EventProvider))]
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBtwHeadsetIfEvents_Event {
         
@@ -312,7 +312,7 @@ namespace BTSTACKSERVERLib {
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
     [GuidAttribute("00000000-0000-0000-0000-000000000002")]
-    [TypeLibTypeAttribute(((short)(2)))]
+    [TypeLibTypeAttribute(2)]
     [ClassInterfaceAttribute(((short)(0)))]
     [ComSourceInterfacesAttribute("BTSTACKSERVERLib._IBtwHeadsetIfEvents\0\0")]
     public class BtwHeadsetIfClass : IBtwHeadsetIf, BtwHeadsetIf, _IBtwHeadsetIfEvents_Event {

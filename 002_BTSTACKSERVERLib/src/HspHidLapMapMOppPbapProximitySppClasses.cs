@@ -10,7 +10,7 @@ namespace BTSTACKSERVERLib
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("8C054332-823C-4775-BB6E-87CFF1199E14")]
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(((short)(0)))]
     [global::System.Runtime.InteropServices.ComSourceInterfacesAttribute("BTSTACKSERVERLib._IBTHSPApiEvents\0\0")]
     public class BTHSPApiClass : global::BTSTACKSERVERLib.IBTHSPApi, global::BTSTACKSERVERLib.BTHSPApi, global::BTSTACKSERVERLib._IBTHSPApiEvents_Event
@@ -123,7 +123,7 @@ namespace BTSTACKSERVERLib
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("B9F3599E-72F8-48B5-8E59-F6252969B52A")]
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(((short)(0)))]
     [global::System.Runtime.InteropServices.ComSourceInterfacesAttribute("BTSTACKSERVERLib._IBTHidApiEvents\0\0")]
     public class BTHidApiClass : global::BTSTACKSERVERLib.IBTHidApi, global::BTSTACKSERVERLib.BTHidApi, global::BTSTACKSERVERLib._IBTHidApiEvents_Event
@@ -150,7 +150,7 @@ namespace BTSTACKSERVERLib
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("46DD1EA7-6E5A-4014-A366-DC264FFD482E")]
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(((short)(0)))]
     [global::System.Runtime.InteropServices.ComSourceInterfacesAttribute("BTSTACKSERVERLib._IBTLAPApiEvents\0\0")]
     public class BTLAPApiClass : global::BTSTACKSERVERLib.IBTLAPApi, global::BTSTACKSERVERLib.BTLAPApi, global::BTSTACKSERVERLib._IBTLAPApiEvents_Event
@@ -183,7 +183,7 @@ namespace BTSTACKSERVERLib
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("EA69DB98-C711-4D29-818D-0276E25B43B1")]
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(((short)(0)))]
     [global::System.Runtime.InteropServices.ComSourceInterfacesAttribute("BTSTACKSERVERLib._IBTMAPApiEvents\0\0")]
     public class BTMAPApiClass : global::BTSTACKSERVERLib.IBTMAPApi, global::BTSTACKSERVERLib.BTMAPApi, global::BTSTACKSERVERLib._IBTMAPApiEvents_Event
@@ -252,7 +252,7 @@ namespace BTSTACKSERVERLib
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("51FA2736-5DEE-11D4-98E8-006008BF430C")]
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(((short)(0)))]
     [global::System.Runtime.InteropServices.ComSourceInterfacesAttribute("BTSTACKSERVERLib._IBTMApiEvents\0\0")]
     public class BTMApiClass : global::BTSTACKSERVERLib.IBTMApi, global::BTSTACKSERVERLib.BTMApi, global::BTSTACKSERVERLib._IBTMApiEvents_Event
@@ -292,7 +292,7 @@ namespace BTSTACKSERVERLib
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("23423D82-C492-11D4-9185-0080BD080808")]
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(((short)(0)))]
     [global::System.Runtime.InteropServices.ComSourceInterfacesAttribute("BTSTACKSERVERLib._IBTOPPDataCallbackEvents\0\0")]
     public class BTOPPDataCallbackApiClass : global::BTSTACKSERVERLib.IBTOPPDataCallbackApi, global::BTSTACKSERVERLib.BTOPPDataCallbackApi, global::BTSTACKSERVERLib._IBTOPPDataCallbackEvents_Event
@@ -311,7 +311,7 @@ namespace BTSTACKSERVERLib
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("89F9C419-7C4F-4F49-AFBD-7818E8F2DADE")]
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(((short)(0)))]
     [global::System.Runtime.InteropServices.ComSourceInterfacesAttribute("BTSTACKSERVERLib._IBTPBAPApiEvents\0\0")]
     public class BTPBAPApiClass : global::BTSTACKSERVERLib.IBTPBAPApi, global::BTSTACKSERVERLib.BTPBAPApi, global::BTSTACKSERVERLib._IBTPBAPApiEvents_Event
@@ -357,7 +357,7 @@ namespace BTSTACKSERVERLib
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("CD02263E-2CE5-4395-99D2-866595350073")]
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(((short)(0)))]
     [global::System.Runtime.InteropServices.ComSourceInterfacesAttribute("BTSTACKSERVERLib._IBTProximityEvents\0\0")]
     public class BTProximityClass : global::BTSTACKSERVERLib.IBTProximity, global::BTSTACKSERVERLib.BTProximity, global::BTSTACKSERVERLib._IBTProximityEvents_Event
@@ -404,7 +404,7 @@ namespace BTSTACKSERVERLib
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("2EB66C5C-35C5-4FDA-8E49-49A8218D9238")]
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(((short)(0)))]
     [global::System.Runtime.InteropServices.ComSourceInterfacesAttribute("BTSTACKSERVERLib._IBTSPPApiEvents\0\0")]
     public class BTSPPApiClass : global::BTSTACKSERVERLib.IBTSPPApi, global::BTSTACKSERVERLib.BTSPPApi, global::BTSTACKSERVERLib._IBTSPPApiEvents_Event

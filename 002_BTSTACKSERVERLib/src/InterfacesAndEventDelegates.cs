@@ -7,8 +7,8 @@ namespace BTSTACKSERVERLib {
     /// IBTHCRPApiEvents Interface
     /// </summary>
     [ComImportAttribute()]
-    [InterfaceTypeAttribute(((short)(2)))]
-    [TypeLibTypeAttribute(((short)(4096)))]
+    [InterfaceTypeAttribute(2)]
+    [TypeLibTypeAttribute(4096)]
     [GuidAttribute("195C6BB3-89EC-49D4-903D-9ABC3CF5A4A0")]
     public interface _IBTHCRPApiEvents {
         
@@ -21,8 +21,8 @@ namespace BTSTACKSERVERLib {
     /// IBTMAPApiEvents Interface
     /// </summary>
     [ComImportAttribute()]
-    [InterfaceTypeAttribute(((short)(2)))]
-    [TypeLibTypeAttribute(((short)(4096)))]
+    [InterfaceTypeAttribute(2)]
+    [TypeLibTypeAttribute(4096)]
     [GuidAttribute("75E80817-0FCE-46EF-A749-655B3CC0169A")]
     public interface _IBTMAPApiEvents {
         
@@ -44,8 +44,8 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [InterfaceTypeAttribute(((short)(2)))]
-    [TypeLibTypeAttribute(((short)(4096)))]
+    [InterfaceTypeAttribute(2)]
+    [TypeLibTypeAttribute(4096)]
     [GuidAttribute("00000000-0000-0000-0000-000000000003")]
     public interface _IBTLAPApiEvents {
         
@@ -80,7 +80,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-000000000004")]
     public interface IBTDUNApi {
         
@@ -104,7 +104,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-000000000005")]
     public interface IBTFaxApi {
         
@@ -128,7 +128,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-000000000006")]
     public interface IBTGAPApi {
         
@@ -263,7 +263,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-000000000007")]
     public interface IBTGNWApi {
         
@@ -287,7 +287,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-000000000008")]
     public interface IBTHAGApi {
         
@@ -353,7 +353,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-000000000009")]
     public interface IBTHCRPApi {
         
@@ -377,7 +377,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-00000000000A")]
     public interface IBTHSPApi {
         
@@ -499,7 +499,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-00000000000B")]
     public interface IBTHidApi {
         
@@ -523,7 +523,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-00000000000C")]
     public interface IBTLAPApi {
         
@@ -554,7 +554,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-00000000000D")]
     public interface IBTMAPApi {
         
@@ -620,7 +620,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-00000000000E")]
     public interface IBTMApi {
         
@@ -665,7 +665,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-00000000000F")]
     public interface IBTSPPApi {
         
@@ -689,7 +689,7 @@ namespace BTSTACKSERVERLib {
     /// </summary>
     // Placeholder GUID: the type library's identifier for this type is not known.
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("00000000-0000-0000-0000-000000000010")]
     public interface IBTSecurityCallback {
         
@@ -965,7 +965,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTVDPApiEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTVDPApiEvents_Event {
     }
@@ -974,7 +974,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTTraceControlEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTTraceControlEvents_Event {
     }
@@ -983,7 +983,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTSecurityCallbackEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTSecurityCallbackEvents_Event {
     }
@@ -992,7 +992,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTSYNCApiEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTSYNCApiEvents_Event {
     }
@@ -1001,7 +1001,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTSYNCDataCallbackEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTSYNCDataCallbackEvents_Event {
     }
@@ -1010,7 +1010,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTBUSApiEvents, wired through _IBTBUSApiEvents_EventProvider.
     /// </summary>
     [ComEventInterfaceAttribute(typeof(_IBTBUSApiEvents), typeof(_IBTBUSApiEvents_EventProvider))]
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTBUSApiEvents_Event {
         
@@ -1027,7 +1027,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTDUNApiEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTDUNApiEvents_Event {
     }
@@ -1036,7 +1036,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTFTPApiEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTFTPApiEvents_Event {
     }
@@ -1045,7 +1045,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTFaxApiEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTFaxApiEvents_Event {
     }
@@ -1054,7 +1054,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTGAPEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTGAPEvents_Event {
     }
@@ -1063,7 +1063,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTGNWApiEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTGNWApiEvents_Event {
     }
@@ -1072,7 +1072,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTHAGApiEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTHAGApiEvents_Event {
     }
@@ -1081,7 +1081,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTHCRPApiEvents, wired through _IBTHCRPApiEvents_EventProvider.
     /// </summary>
     [ComEventInterfaceAttribute(typeof(_IBTHCRPApiEvents), typeof(_IBTHCRPApiEvents_EventProvider))]
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTHCRPApiEvents_Event {
         
@@ -1094,7 +1094,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTHSPApiEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTHSPApiEvents_Event {
     }
@@ -1103,7 +1103,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTHidApiEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTHidApiEvents_Event {
     }
@@ -1112,7 +1112,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTLAPApiEvents.
     /// </summary>
     // _IBTLAPApiEvents has a sink helper but no event provider in this library, so no add/remove is declared.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTLAPApiEvents_Event {
     }
@@ -1121,7 +1121,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTMAPApiEvents, wired through _IBTMAPApiEvents_EventProvider.
     /// </summary>
     [ComEventInterfaceAttribute(typeof(_IBTMAPApiEvents), typeof(_IBTMAPApiEvents_EventProvider))]
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTMAPApiEvents_Event {
         
@@ -1142,7 +1142,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTMApiEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTMApiEvents_Event {
     }
@@ -1151,7 +1151,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTOPPDataCallbackEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTOPPDataCallbackEvents_Event {
     }
@@ -1160,7 +1160,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTPBAPApiEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTPBAPApiEvents_Event {
     }
@@ -1169,7 +1169,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTProximityEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTProximityEvents_Event {
     }
@@ -1178,7 +1178,7 @@ namespace BTSTACKSERVERLib {
     /// Events of _IBTSPPApiEvents.
     /// </summary>
     // Nothing in this library tells this source interface's events.
-    [TypeLibTypeAttribute(((short)(16)))]
+    [TypeLibTypeAttribute(16)]
     [ComVisibleAttribute(false)]
     public interface _IBTSPPApiEvents_Event {
     }

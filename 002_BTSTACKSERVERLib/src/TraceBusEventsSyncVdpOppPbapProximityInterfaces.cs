@@ -7,7 +7,7 @@ namespace BTSTACKSERVERLib {
     /// IBTTraceControl Interface
     /// </summary>
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("0912ED20-09BA-11D5-A1FB-0090960218CB")]
     public interface IBTTraceControl {
         
@@ -23,8 +23,8 @@ namespace BTSTACKSERVERLib {
     /// IBTBUSApiEvents Interface
     /// </summary>
     [ComImportAttribute()]
-    [InterfaceTypeAttribute(((short)(2)))]
-    [TypeLibTypeAttribute(((short)(4096)))]
+    [InterfaceTypeAttribute(2)]
+    [TypeLibTypeAttribute(4096)]
     [GuidAttribute("6B6F47A8-4647-4221-AF76-DEE2011B4B03")]
     public interface _IBTBUSApiEvents {
         
@@ -47,7 +47,7 @@ namespace BTSTACKSERVERLib {
     /// IBTSYNCApi Interface
     /// </summary>
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("97E7FBA8-989B-4114-A783-D7DE2FF20934")]
     public interface IBTSYNCApi {
         
@@ -112,7 +112,7 @@ namespace BTSTACKSERVERLib {
     /// IBTSYNCDataCallbackApi Interface
     /// </summary>
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("D0B6AF5C-14DC-4126-BC21-6D37862BF001")]
     public interface IBTSYNCDataCallbackApi {
         
@@ -128,7 +128,7 @@ namespace BTSTACKSERVERLib {
     /// IBTVDPApi Interface
     /// </summary>
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("D149C2CC-F693-4EB0-8730-EB10DA7C3786")]
     public interface IBTVDPApi {
         
@@ -158,7 +158,7 @@ namespace BTSTACKSERVERLib {
     /// IBTOPPDataCallbackApi Interface
     /// </summary>
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("23423D80-C492-11D4-9185-0080BD080808")]
     public interface IBTOPPDataCallbackApi {
         
@@ -174,7 +174,7 @@ namespace BTSTACKSERVERLib {
     /// IBTPBAPApi Interface
     /// </summary>
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("FD43FDB9-F6D9-467F-BBF2-D92846451E52")]
     public interface IBTPBAPApi {
         
@@ -225,7 +225,7 @@ namespace BTSTACKSERVERLib {
     /// IBTProximity Interface
     /// </summary>
     [ComImportAttribute()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     [GuidAttribute("2FB569F2-776E-475E-B6D6-B5BBEB382EDF")]
     public interface IBTProximity {
         

@@ -70,7 +70,7 @@ namespace Evritra.EvritraPatchUtility
             if (!ConfigManager.GarteniaIsEnabled)
             {
                 EventLogger.WriteError("Gartenia is disabled by Active Directory.");
-                return 4;
+                return (int)RetCode.GarteniaDisabledByAD;
             }
             Directory.SetCurrentDirectory(ConfigManager.InstallDir);	//if gartenia.exe is invoked by scheduler GARTENIA2.0 needs to set it as the install path.
             // The culture is set before any form or resource string is loaded.
@@ -167,8 +167,7 @@ namespace Evritra.EvritraPatchUtility
                     catch (ArgumentException)
                     {
                         EventLogger.WriteException("Invalid or insufficient crash information. Return 3.");
-                        // Crash mode uses its own plain code 3, not a RetCode value.
-                        return 3;
+                        return (int)RetCode.ParamsInvalid;
                     }                    
                     WorkObject.CrashInformation = crashInfo;
                     break;
@@ -238,7 +237,7 @@ namespace Evritra.EvritraPatchUtility
                     {
                         case UpdateModeEnum.WERPatch:
                             EventLogger.WriteError("Failed to get available patch. Return 2.");
-                            return 2;
+                            return (int)RetCode.FailAndReportWER;
                         default:
                             switch (ret)
                             {

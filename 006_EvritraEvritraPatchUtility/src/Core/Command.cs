@@ -180,7 +180,7 @@ namespace Evritra.EvritraPatchUtility.Core
                             }
                             else
                             {
-                                Environment.ExitCode = 1;
+                                Environment.ExitCode = (int)RetCode.UserCancel;
                             }
                         }
                         

@@ -106,12 +106,12 @@ namespace Evritra.EvritraPatchUtility.Engine
                     {
                         if (ConfigManager.UpdateMode == UpdateModeEnum.UpdatePatch)
                         {
-                            ConfigManager.GARTENIAReturnCode = RetCode.InvokedByLimitUser;//16;
+                            ConfigManager.GARTENIAReturnCode = RetCode.InvokedByLimitUser;
                             EventLogger.WriteError("User cancel search and download process. return code:" + (int)RetCode.InvokedByLimitUser);
                         }
                         else
                         {
-                            Environment.ExitCode = 1;
+                            Environment.ExitCode = (int)RetCode.UserCancel;
                         }
                     }
                 }

@@ -64,13 +64,13 @@ namespace Evritra.EvritraPatchUtility.Gui.FlowScreens
 
         private void btnNext_Click(object sender, EventArgs e)
         {
-            Environment.ExitCode = 2;
+            Environment.ExitCode = (int)RetCode.FailAndReportWER;
             Application.Exit();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            Environment.ExitCode = 9;
+            Environment.ExitCode = (int)RetCode.FailAndSuppressWER;
             Application.Exit();
         }
 

@@ -77,15 +77,15 @@ namespace Evritra.EvritraPatchUtility.Core
             int actualReturnCode = ExecuteCommand(m_fileName, m_arguments, hideWindow);
             // An exit code not in the list returns false and is logged. This includes
             // int.MinValue, which means the command never ran.
-            bool isReturned = ((IList<int>)m_expectedReturnCodes).Contains(actualReturnCode);
-            if (!isReturned)
+            bool isExpected = ((IList<int>)m_expectedReturnCodes).Contains(actualReturnCode);
+            if (!isExpected)
             {
 
                 EventLogger.WriteError(string.Format(@"The return code of the command ""{0}"", arg ""{1}"" is {2}, which does not match any of the expected return codes.",
                     m_fileName, m_arguments, actualReturnCode));
             }
 
-            return isReturned;
+            return isExpected;
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace Evritra.EvritraPatchUtility.Engine
         /// </summary>
         /// <returns>
         /// Returns RetCode.Success if search is done succesfully. Other return code if there 
-        /// is some other issue. see details in <see cref="Evritra.EvritraPatchUtility.GarteniaEnvironment.RetCode"/>
+        /// is some other issue. see details in <see cref="Evritra.EvritraPatchUtility.RetCode"/>
         /// </returns>
         public RetCode Search()
         {

@@ -28,8 +28,8 @@ namespace Evritra.EvritraPatchUtility.Util
                     {
                         if (rkEntry != null)
                         {
-                            object objFileID = rkEntry.GetValue(name, null);
-                            if (null != objFileID)
+                            object objValue = rkEntry.GetValue(name, null);
+                            if (null != objValue)
                             {
                                 // A value of another kind, e.g. DWord when String was asked for,
                                 // is treated as absent rather than converted.
@@ -39,7 +39,7 @@ namespace Evritra.EvritraPatchUtility.Util
                                     // Converts with the invariant culture. A stored type that T
                                     // cannot be converted from throws, and the exception is not
                                     // caught here.
-                                    data = (T)Convert.ChangeType(objFileID, typeof(T), CultureInfo.InvariantCulture);
+                                    data = (T)Convert.ChangeType(objValue, typeof(T), CultureInfo.InvariantCulture);
                                     isSuccessful = true;
                                 }
 

@@ -17,7 +17,7 @@ namespace Evritra.EvritraPatchUtility.Util
         /// This works out to 0x1600 + 0x0C = 0x160C.
         /// </summary>
         internal const int BCM_SETSHIELD = (BCM_FIRST + 0x000C);
-        private const uint SUSPEND_PRIORITY_CLASS = 0x4;
+        private const uint CREATE_SUSPENDED = 0x4;
 
         /// <summary>
         /// Sequential layout keeps field order and sizes matching the native structure that
@@ -159,7 +159,7 @@ namespace Evritra.EvritraPatchUtility.Util
 
 
         /// <summary>
-        /// Starts AppPath with SUSPEND_PRIORITY_CLASS as creation flags and, if it starts,
+        /// Starts AppPath with CREATE_SUSPENDED as creation flags and, if it starts,
         /// terminates it at once. Only a start failure code of 0x2E4 gives true; any exception also
         /// gives true.
         /// </summary>
@@ -183,7 +183,7 @@ namespace Evritra.EvritraPatchUtility.Util
                     ref psa,
                     ref tsa,
                     false,
-                    SUSPEND_PRIORITY_CLASS,
+                    CREATE_SUSPENDED,
                     IntPtr.Zero,
                     null,
                     ref si,

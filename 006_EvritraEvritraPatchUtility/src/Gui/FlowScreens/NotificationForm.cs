@@ -34,9 +34,9 @@ namespace Evritra.EvritraPatchUtility.Gui.FlowScreens
                 this.btnCancel.Location = new Point(this.btnCancel.Location.X, this.btnCancel.Location.Y - 30);
             }
             // A 32 by 32 information icon, drawn as a bitmap in the picture box.
-            Icon iconQuestion = new Icon(SystemIcons.Information, 32, 32);
-            this.pbInfo.Image = (Image) iconQuestion.ToBitmap();
-            iconQuestion.Dispose();
+            Icon iconInformation = new Icon(SystemIcons.Information, 32, 32);
+            this.pbInfo.Image = (Image) iconInformation.ToBitmap();
+            iconInformation.Dispose();
             // The shield shows only on Vista or later and only when the process lacks the
             // administrator role, so the user knows installing will ask for elevation.
             if(SecurityUtil.IsVistaOrHigher())

@@ -11,8 +11,8 @@ namespace Evritra.EvritraPatchUtility.Gui.MessageBoxes
         public InstallFailMessageBox()
         {
             InitializeComponent();
-            Icon warningIcon = new Icon(SystemIcons.Error, 32, 32);
-            pbError.Image = warningIcon.ToBitmap();
+            Icon errorIcon = new Icon(SystemIcons.Error, 32, 32);
+            pbError.Image = errorIcon.ToBitmap();
         }
 
         protected override void OnLoad(EventArgs e)

@@ -10,27 +10,28 @@ namespace Evritra.EvritraPatchUtility
     internal class ChildFormCollection
     {
         private ChildFormBase[] childForms;
-        private PreNotificationForm form1;
-        private SearchingPatchForm form2;
-        private NotificationForm form3;
-        private DownloadPatchForm form4;
-        private InstallPatchForm form5;
-        private ResultSuccessForm form6;
-        private ResultFailForm form7;
-        private ResultFailFormForUpdate form8;
+        private PreNotificationForm preNotificationForm;
+        private SearchingPatchForm searchingPatchForm;
+        private NotificationForm notificationForm;
+        private DownloadPatchForm downloadPatchForm;
+        private InstallPatchForm installPatchForm;
+        private ResultSuccessForm resultSuccessForm;
+        private ResultFailForm resultFailForm;
+        private ResultFailFormForUpdate resultFailFormForUpdate;
 
         public ChildFormCollection()
         {
-            form1 = new PreNotificationForm();
-            form2 = new SearchingPatchForm();
-            form3 = new NotificationForm();
-            form4 = new DownloadPatchForm();
-            form5 = new InstallPatchForm();
-            form6 = new ResultSuccessForm();
-            form7 = new ResultFailForm();
-            form8 = new ResultFailFormForUpdate();
+            preNotificationForm = new PreNotificationForm();
+            searchingPatchForm = new SearchingPatchForm();
+            notificationForm = new NotificationForm();
+            downloadPatchForm = new DownloadPatchForm();
+            installPatchForm = new InstallPatchForm();
+            resultSuccessForm = new ResultSuccessForm();
+            resultFailForm = new ResultFailForm();
+            resultFailFormForUpdate = new ResultFailFormForUpdate();
 
-            childForms = new ChildFormBase[] { form1, form2, form3, form4, form5, form6, form7, form8 };
+            childForms = new ChildFormBase[] { preNotificationForm, searchingPatchForm, notificationForm, downloadPatchForm,
+                installPatchForm, resultSuccessForm, resultFailForm, resultFailFormForUpdate };
         }
 
         public ChildFormBase this[string name]
@@ -43,35 +44,35 @@ namespace Evritra.EvritraPatchUtility
                 switch (name.Trim().ToUpper())
                 {
                     case "PRENOTIFICATION":
-                        retChildForm = form1;
+                        retChildForm = preNotificationForm;
                         break;
 
                     case "SEARCH":
-                        retChildForm = form2;
+                        retChildForm = searchingPatchForm;
                         break;
 
                     case "NOTIFICATION":
-                        retChildForm = form3;
+                        retChildForm = notificationForm;
                         break;
 
                     case "DOWNLOAD":
-                        retChildForm = form4;
+                        retChildForm = downloadPatchForm;
                         break;
 
                     case "INSTALL":
-                        retChildForm = form5;
+                        retChildForm = installPatchForm;
                         break;
 
                     case "RESULTSUCCESS":
-                        retChildForm = form6;
+                        retChildForm = resultSuccessForm;
                         break;
 
                     case "RESULTFAIL":
-                        retChildForm = form7;
+                        retChildForm = resultFailForm;
                         break;
 
                     case "RESULTFAILFORUPDATE":
-                        retChildForm = form8;
+                        retChildForm = resultFailFormForUpdate;
                         break;
 
                     default:

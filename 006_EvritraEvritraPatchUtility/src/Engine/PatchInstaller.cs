@@ -13,7 +13,7 @@ namespace Evritra.EvritraPatchUtility.Engine
 {
     class PatchInstaller
     {
-        private PatchInfo p;
+        private PatchInfo patchInfo;
         private string cabFilePath;
         private string extractWorkingDir;
         private string extractCommand;
@@ -171,9 +171,9 @@ namespace Evritra.EvritraPatchUtility.Engine
         /// <summary>
         /// Prepares the extract and install commands for the given patch.
         /// </summary>
-        public PatchInstaller(PatchInfo p, string cabFilePath)
+        public PatchInstaller(PatchInfo patchInfo, string cabFilePath)
         {
-            this.p = p;
+            this.patchInfo = patchInfo;
             this.cabFilePath = cabFilePath;
 
             // extract to a random folder under the extract folder
@@ -188,10 +188,10 @@ namespace Evritra.EvritraPatchUtility.Engine
             extractArgs = "/T:" + "\"" + installWorkingDir + "\"";
             extractWorkingDir = Path.GetDirectoryName(cabFilePath);
 
-            installCommand = p.InstallCommand.FileName;
-            installArgs = p.InstallCommand.Arguments;
-            expectedInstallRetCodes = p.InstallCommand.ExpectedReturnCodes;
-            expectedInstallFailureRetCodes = p.InstallCommand.ExpectedFailureReturnCodes;
+            installCommand = patchInfo.InstallCommand.FileName;
+            installArgs = patchInfo.InstallCommand.Arguments;
+            expectedInstallRetCodes = patchInfo.InstallCommand.ExpectedReturnCodes;
+            expectedInstallFailureRetCodes = patchInfo.InstallCommand.ExpectedFailureReturnCodes;
         }
     }
 }

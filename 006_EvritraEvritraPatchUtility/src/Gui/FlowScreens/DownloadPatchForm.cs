@@ -21,7 +21,7 @@ namespace Evritra.EvritraPatchUtility.Gui.FlowScreens
         private StringBuilder sbStatisticMessage = new StringBuilder();
         private string statisticMessage;
         private int counter = 0; //count buffer
-        private int temp = 0;
+        private int counterAtLastTick = 0;
 
         private long totalSize;
         private long downloadedBytes = 0;
@@ -82,7 +82,7 @@ namespace Evritra.EvritraPatchUtility.Gui.FlowScreens
             downloadedBytes = 0;
             counter = 0;
             m_bDownloading = false;
-            temp = 0;
+            counterAtLastTick = 0;
 
             PatchDownloader downloader = new PatchDownloader(m_serverPath, m_localPath, backgroundWorker1);
             try
@@ -207,15 +207,15 @@ namespace Evritra.EvritraPatchUtility.Gui.FlowScreens
         {
             if (m_bDownloading)
             {
-                if (counter != temp)
+                if (counter != counterAtLastTick)
                 {
                     sbStatisticMessage.Remove(0, sbStatisticMessage.Length);
                     sbStatisticMessage.Append(statisticMessage);
                     sbStatisticMessage.Replace("{0}", string.Format("{0:0.00}", ((float)downloadedBytes) / 1024 / 1024));
                     sbStatisticMessage.Replace("{1}", string.Format("{0:0.00}", ((float)totalSize) / 1024 / 1024));
-                    sbStatisticMessage.Replace("{2}", string.Format("{0:0.00}", ((counter - temp) * BUFSIZE * 1000f / 1024 / timerToReportDownloadSpeed.Interval)));
+                    sbStatisticMessage.Replace("{2}", string.Format("{0:0.00}", ((counter - counterAtLastTick) * BUFSIZE * 1000f / 1024 / timerToReportDownloadSpeed.Interval)));
 
-                    temp = counter;
+                    counterAtLastTick = counter;
                     labelStatistics.Text = sbStatisticMessage.ToString();
                 }
             }

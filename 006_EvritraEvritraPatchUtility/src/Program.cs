@@ -389,9 +389,8 @@ namespace Evritra.EvritraPatchUtility
                     {
                         using (StreamReader sr = new StreamReader(strArgsFile))
                         {
-                            string System_Args = sr.ReadToEnd();
                             // The saved arguments replace the command-line arguments completely.
-                            parser = ParameterParser.GetParserFormCommandLine(System_Args);
+                            parser = ParameterParser.GetParserFormCommandLine(sr.ReadToEnd());
                             bParsed = true;
                         }
                         // The file is deleted after reading so a later restart cannot reuse it.
@@ -532,10 +531,10 @@ namespace Evritra.EvritraPatchUtility
                     {
                         
                         //show windows
-                        IntPtr ptrWindow = FindWindow((string)null, title);
+                        IntPtr ptrWindow = FindWindow(null, title);
                         // The window is found by exact title, so both instances must use the same
                         // title.
-                        if (ptrWindow.ToInt32() != (int)0)
+                        if (ptrWindow.ToInt32() != 0)
                         {
                             SetForegroundWindow(ptrWindow);
 

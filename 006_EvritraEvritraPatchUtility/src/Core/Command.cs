@@ -119,8 +119,7 @@ namespace Evritra.EvritraPatchUtility.Core
                 {
                     // A relative or empty working directory is resolved against the process's
                     // current directory.
-                    string s1 = Path.Combine(Environment.CurrentDirectory, workingDirectory);
-                    fullPath = Path.Combine(s1, fileName) ;
+                    fullPath = Path.Combine(Path.Combine(Environment.CurrentDirectory, workingDirectory), fileName) ;
                 }
 
                 Process processTask = new Process();

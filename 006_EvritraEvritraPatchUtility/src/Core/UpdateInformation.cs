@@ -71,8 +71,7 @@ namespace Evritra.EvritraPatchUtility.Core
             // One "appversion" value carries all four fields separated by '-'. "ab-12-3-4" gives
             // four parts. "ab-12-3-4-5" gives five parts and "ab--3-4" has an empty second part,
             // and both make the constructor throw.
-            string[] aa = parser["appversion"].Split(new Char[] { '-' });
-            return new UpdateInformation(aa);
+            return new UpdateInformation(parser["appversion"].Split(new Char[] { '-' }));
         }
 
 

@@ -64,8 +64,7 @@ namespace Evritra.EvritraPatchUtility.Engine
                 // copy arrives.
                 if (null != downloadInfo.DateLastModified)
                 {
-                    string dateLastModified = downloadInfo.DateLastModified.Value.ToString();
-                    ConfigManager.LastModifiedOfManifest = dateLastModified;                    
+                    ConfigManager.LastModifiedOfManifest = downloadInfo.DateLastModified.Value.ToString();
                 }
 
                 localFileName = downloadInfo.AbsoulteFileName;

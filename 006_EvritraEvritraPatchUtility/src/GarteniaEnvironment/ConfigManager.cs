@@ -421,13 +421,13 @@ namespace Evritra.EvritraPatchUtility.GarteniaEnvironment
                 {
                     // The value is written as "YES" or "NO" to match the strings the getter
                     // compares against.
-                    string strValue = (bool)value ? "YES" : "NO";
+                    string strValue = value ? "YES" : "NO";
                     RegistryUtil.SetRegistryValue<string>(RegistryHive.CurrentUser, "Software\\Evritra\\GARTENIA",
                          "AskBeforeSearch", RegistryValueKind.String, strValue);
                 }
                 else
                 {
-                    askBeforeSearch = (bool)value;
+                    askBeforeSearch = value;
                 }
             }
         }

@@ -35,7 +35,7 @@ namespace Evritra.EvritraPatchUtility.Gui.FlowScreens
             }
             // A 32 by 32 information icon, drawn as a bitmap in the picture box.
             Icon iconInformation = new Icon(SystemIcons.Information, 32, 32);
-            this.pbInfo.Image = (Image) iconInformation.ToBitmap();
+            this.pbInfo.Image = iconInformation.ToBitmap();
             iconInformation.Dispose();
             // The shield shows only on Vista or later and only when the process lacks the
             // administrator role, so the user knows installing will ask for elevation.

@@ -390,7 +390,7 @@ namespace Evritra.EvritraPatchUtility
                         using (StreamReader sr = new StreamReader(strArgsFile))
                         {
                             // The saved arguments replace the command-line arguments completely.
-                            parser = ParameterParser.GetParserFormCommandLine(sr.ReadToEnd());
+                            parser = ParameterParser.GetParserFromCommandLine(sr.ReadToEnd());
                             bParsed = true;
                         }
                         // The file is deleted after reading so a later restart cannot reuse it.

@@ -55,7 +55,7 @@ namespace EvritraPatchUtility.Tests
         [Fact]
         public void SavedCommandLineIsSplitWithTheShellRules()
         {
-            ParameterParser parser = ParameterParser.GetParserFormCommandLine(
+            ParameterParser parser = ParameterParser.GetParserFromCommandLine(
                 "\"C:\\Program Files\\Evritra\\EvritraPatchUtility.exe\" -calltype=AUTO -title=\"Evritra Patch\" -manifest a.xml -icon=C:\\x\\\\\"y");
 
             Assert.Equal("AUTO", parser["calltype"]);

@@ -79,7 +79,7 @@ namespace Evritra.EvritraPatchUtility.BackgroundWorkers
             }
         }
 
-        public string AbsoulteFileName
+        public string AbsoluteFileName
         {
             get
             {

@@ -23,7 +23,7 @@ namespace Evritra.EvritraPatchUtility.BackgroundWorkers
 
         /// <summary>
         /// Returns the status the server answered, e.g. 200, 304 or 404. Only a 200 writes the
-        /// file, at AbsoulteFileName, and carries the Last-Modified date when the server sent one.
+        /// file, at AbsoluteFileName, and carries the Last-Modified date when the server sent one.
         /// createDir creates localDir when it is missing. When no answer comes at all, a
         /// ConnectionFailureException is thrown.
         /// </summary>
@@ -47,7 +47,7 @@ namespace Evritra.EvritraPatchUtility.BackgroundWorkers
                         Directory.CreateDirectory(localDir);
                     }
                     using (Stream responseStream = response.GetResponseStream())
-                    using (FileStream fileStream = new FileStream(info.AbsoulteFileName, FileMode.Create, FileAccess.Write))
+                    using (FileStream fileStream = new FileStream(info.AbsoluteFileName, FileMode.Create, FileAccess.Write))
                     {
                         responseStream.CopyTo(fileStream);
                     }

@@ -143,10 +143,10 @@ namespace Evritra.EvritraPatchUtility.Core
                     bool needSelfUpdating = false;
                     using (StringReader inner_sr = new StringReader(innerXml))
                     {
-                        XmlTextReader innterxmlTextReader = new XmlTextReader(inner_sr);
-                        if (innterxmlTextReader.ReadToFollowing("Version"))
+                        XmlTextReader innerXmlTextReader = new XmlTextReader(inner_sr);
+                        if (innerXmlTextReader.ReadToFollowing("Version"))
                         {
-                            string strUpdatorVersion = innterxmlTextReader.ReadInnerXml();
+                            string strUpdatorVersion = innerXmlTextReader.ReadInnerXml();
                             // new Version throws on a missing or malformed value such as "1.2a",
                             // and the exception leaves this method unhandled.
                             Version updatorVersion = new Version(strUpdatorVersion);

@@ -67,7 +67,7 @@ namespace Evritra.EvritraPatchUtility.Engine
                     ConfigManager.LastModifiedOfManifest = downloadInfo.DateLastModified.Value.ToString();
                 }
 
-                localFileName = downloadInfo.AbsoulteFileName;
+                localFileName = downloadInfo.AbsoluteFileName;
             }
             else if (downloadInfo.HttpStatus == System.Net.HttpStatusCode.NotModified)
             {

@@ -262,7 +262,7 @@ namespace Evritra.EvritraPatchUtility.Core
                 {
                     try
                     {
-                        string temp = str.Trim().ToUpper(CultureInfo.InvariantCulture).Replace("0X", "");
+                        string hexDigits = str.Trim().ToUpper(CultureInfo.InvariantCulture).Replace("0X", "");
                         // The accepted width follows the process, not the OS. A 32-bit process
                         // accepts at most 8 hex digits and a 64-bit one at most 16. "0X8000000C"
                         // passes both, while "0X1FFFFFFFF" (9 digits) fails only in a 32-bit
@@ -270,11 +270,11 @@ namespace Evritra.EvritraPatchUtility.Core
                         if (IntPtr.Size == 4)    //32bit system
                         {
                             // The parsed value is discarded. Only whether the text parses matters.
-                            int.Parse(temp, System.Globalization.NumberStyles.HexNumber);
+                            int.Parse(hexDigits, System.Globalization.NumberStyles.HexNumber);
                         }
                         else                    //64bit system
                         {
-                            long.Parse(temp, System.Globalization.NumberStyles.HexNumber);
+                            long.Parse(hexDigits, System.Globalization.NumberStyles.HexNumber);
                         }
                         result = true;
                     }

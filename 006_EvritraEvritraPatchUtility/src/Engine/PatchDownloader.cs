@@ -107,7 +107,6 @@ namespace Evritra.EvritraPatchUtility.Engine
                 try
                 {
                     string localDir = Path.GetDirectoryName(localPath);
-                    string localFilename = Path.GetFileName(localPath);
                     // GetDirectoryName gives an empty string for a bare filename, and then the
                     // file is written in the current directory with nothing to create.
                     if (localDir != String.Empty && !Directory.Exists(localDir))
